@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class DataHandlerUtils
+{
+    public static string ExtraPrefix = "";
+}

@@ -1,0 +1,5 @@
+public class EduScene
+{
+	public const string Main = "main";
+	public const string Event = "event";
+}

@@ -1,0 +1,13 @@
+namespace EducationFilliterUI
+{
+	public class EducationFilliterUIBinder
+	{
+		public EducationFilliterUIBinder()
+		{
+		}
+
+		public static void BindAll()
+		{
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace EducationMainFilliterUI
+{
+	public class EducationMainFilliterUIBinder
+	{
+		public EducationMainFilliterUIBinder()
+		{
+		}
+
+		public static void BindAll()
+		{
+		}
+	}
+}

@@ -1,0 +1,102 @@
+using UnityEngine;
+using FairyGUI;
+using FairyGUI.Utils;
+using NotificationCenter = GameLib.NotificationCenter.NotificationCenter;
+using NotificationDelegate = GameLib.NotificationCenter.NotificationDelegate;
+using NotificationMessage = GameLib.NotificationCenter.NotificationMessage;
+using Spine;
+using Spine.Unity;
+
+namespace EducationUI
+{
+    /// <summary>
+    /// Handbook button.
+    /// </summary>
+    public class HandbookBtn : GButton
+    {
+        public const string URL = "ui://i5c3g3lsl6xwtadivd";
+
+        Vector2 _tipGraphXY;
+
+        public Controller activateStatus;
+        public GGraph tipGraph;
+
+        #region unity base
+
+        override public void ConstructFromResource()
+        {
+            base.ConstructFromResource();
+
+            awake();
+        }
+
+        override public void ConstructFromXML(XML xml)
+        {
+            base.ConstructFromXML(xml);
+
+            activateStatus = GetControllerAt(0);
+            tipGraph = (GGraph)GetChildAt(3);
+        }
+
+
+        public override void Dispose()
+        {
+            onDestroy();
+
+            base.Dispose();
+        }
+
+        #endregion
+
+        public static HandbookBtn CreateInstance()
+        {
+            return UIPackage.CreateObject("EducationUI", "HandbookBtn") as HandbookBtn;
+        }
+
+        #region private
+
+        private void awake()
+        {
+            _tipGraphXY = tipGraph.xy;
+
+
+            SkeletonAnimation tipsSa = SkeletonAnimation_Init.getSkeletonAnimationGGraph("eft_ui_414",2f,tipGraph);
+
+            tipsSa.setAnimation("ui2", true);
+
+            HadTips(false);
+        }
+
+		/// <summary>
+		/// 有提示
+		/// </summary>
+		public void HadTips(bool hadTips)
+		{
+			tipGraph.visible = hadTips;
+            activateStatus.selectedIndex = hadTips ? 1 : 0;
+		}
+
+        /// <summary>
+        /// 设置透明度
+        /// </summary>
+        public void SetAlpha(float alpha)
+        {
+            this.alpha = alpha;
+
+            if (this.alpha == 0)
+            {
+                tipGraph.xy = _tipGraphXY * 10000f;
+            }
+            else
+            {
+                tipGraph.xy = _tipGraphXY;
+            }
+        }
+
+        private void onDestroy()
+        {
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+namespace EducationmainUI
+{
+	public class EducationmainUIBinder
+	{
+		public EducationmainUIBinder()
+		{
+		}
+
+		public static void BindAll()
+		{
+		}
+	}
+}

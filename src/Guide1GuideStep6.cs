@@ -1,0 +1,18 @@
+using FairyGUI;
+using GameLib.NotificationCenter;
+using UnityEngine;
+
+public class Guide1GuideStep6 : NPCGuideStep
+{
+	public Guide1GuideStep6() : base()
+	{
+	}
+	public override void StepProcess()
+	{
+		base.StepProcess();
+		var educationNode =  EducationUI.EducationNode.Instance;
+		Unit[] units = educationNode.unitMgr.foods;
+		GComponent node1  = units[0].node;
+		SetGestures(node1,node1,node1,null);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class NPCTextType
+{
+    public NPCTextType()
+    {
+    }
+
+    public static string NPCTextTypeNPC = "npc";
+}

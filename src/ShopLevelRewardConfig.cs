@@ -1,0 +1,5 @@
+public class ShopLevelRewardConfig {
+
+	public int Level { get; set; }
+	public int RewardId { get; set; }
+}

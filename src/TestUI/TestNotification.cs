@@ -1,0 +1,7 @@
+namespace TestUI
+{
+    public class TestNotification
+    {
+        public const string CopyUserId = "CopyUserId";
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class UnitOtherData
+{
+    public UnitOtherData() { }
+
+    public void clear()
+    {
+
+    }
+
+}

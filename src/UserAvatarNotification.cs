@@ -1,0 +1,7 @@
+using UnityEngine;
+using GameHTTP;
+
+public class UserAvatarNotification
+{
+    public static string UpdateAvatarCompleteNotification = "UpdateAvatarCompleteNotification";
+}
