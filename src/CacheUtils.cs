@@ -1,0 +1,4 @@
+public static class CacheUtils
+{
+    public const string URL_PREFIX = "ui://";
+}

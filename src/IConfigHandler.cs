@@ -1,0 +1,6 @@
+public interface IConfigHandler
+{
+    bool configLoaded { get; }
+    void LoadConfig();
+    void ChangeLanguage();
+}

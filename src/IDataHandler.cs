@@ -1,0 +1,9 @@
+public interface IDataHandler
+{
+    void ReloadUserData();
+    void ReloadConfigByPrefix();
+    void ReloadUserDataByPrefix();
+    void DropDB();
+    void ChangeLanguage();
+    void SaveCacheData();
+}

@@ -1,0 +1,4 @@
+public static class Lowercase
+{
+    public const string None = "none";
+}
