@@ -53,8 +53,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 1080;
-		public static int height { get; set; } = 1920;
+		public static int width { get; set; } = 750;
+		public static int height { get; set; } = 1334;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
 	}
 
