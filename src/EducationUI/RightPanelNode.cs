@@ -1,0 +1,6 @@
+namespace EducationUI
+{
+	public class RightPanelNode: FairyGUI.GComponent
+	{
+	}
+}
