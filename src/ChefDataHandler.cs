@@ -66,12 +66,12 @@ public sealed class ChefDataHandler : DataHandler<ChefDataHandler> {
 	public float mutiplyGold { get; private set; }
 
 	public void unlockChef(ChefData data) {
-		data.status = ChefStatus.Unlocked;
+		data.status = ChefStatus.Unlock;
 		updateMutiplyGold();
 	}
 
 	public void unlockingChef(ChefData data) {
-		if (data.status != ChefStatus.Locked)
+		if (data.status != ChefStatus.Lock)
 			return;
 
 		data.status = ChefStatus.Unlocking;
@@ -80,7 +80,7 @@ public sealed class ChefDataHandler : DataHandler<ChefDataHandler> {
 	public void updateMutiplyGold() {
 		float mutiply = 1;
 		foreach (KeyValuePair<int, ChefData> pair in _chefDatas) {
-			if (pair.Value.status == ChefStatus.Unlocked)
+			if (pair.Value.status == ChefStatus.Unlock)
 				mutiply += pair.Value.Config.multipleGold;
 		}
 		mutiplyGold = mutiply;

@@ -265,4 +265,25 @@ public class Table : Unit
 		float ry = n.rbNode.y;
 		return 2*((rx - lx) + (ry - ly));
 	}
+
+	// Moves pos the distance along the circle, turning at the corners: up the left side, right along the top,
+	// down the right side and back along the bottom (TableCircle's directions in turn).
+	public void getNextCirclePosition(ref Vector2 pos, ref int direction, float distance) {
+		EducationUI.TableNode n = (EducationUI.TableNode)node;
+		Vector2 lt = n.ltNode.xy;
+		Vector2 rb = n.rbNode.xy;
+		Vector2[] corners = { lt, new Vector2(rb.x, lt.y), rb, new Vector2(lt.x, rb.y) };
+		float length = getCircleLength();
+		distance = length > 0 ? distance % length : 0;
+		while(distance > 0) {
+			float rest = Vector2.Distance(pos, corners[direction]);
+			if(distance < rest) {
+				pos += TableCircle.getSpeedRate(direction) * distance;
+				return;
+			}
+			pos = corners[direction];
+			distance -= rest;
+			direction = (direction + 1) % 4;
+		}
+	}
 }

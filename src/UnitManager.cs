@@ -49,19 +49,19 @@ public class UnitManager
         }
     }
 
-    public Unit[] plates
+    public Plate[] plates
     {
         get
         {
-            return this._units[UnitGroup.Plate].ToArray;
+            return System.Array.ConvertAll(this._units[UnitGroup.Plate].ToArray, unit => (Plate)unit);
         }
     }
 
-    public Unit[] foods
+    public Food[] foods
     {
         get
         {
-            return this._units[UnitGroup.Food].ToArray;
+            return System.Array.ConvertAll(this._units[UnitGroup.Food].ToArray, unit => (Food)unit);
         }
     }
 
@@ -155,7 +155,7 @@ public class UnitManager
         foreach(Unit it in this.plates)
         {
             Plate p = it as Plate;
-            if ((p.fillType == PlateFillType.Not) && ((p.plateStatus == PlateStatus.Unlock)))
+            if ((p.fillType == PlateFillType.None) && ((p.plateStatus == PlateStatus.Unlock)))
             {
                 return p;
             }
@@ -167,7 +167,7 @@ public class UnitManager
         foreach (Unit it in this.plates)
         {
             Plate p = it as Plate;
-            if ((p.fillType == PlateFillType.Not) && ((p.plateStatus == PlateStatus.Unlock)))
+            if ((p.fillType == PlateFillType.None) && ((p.plateStatus == PlateStatus.Unlock)))
             {
                 return false;
             }

@@ -338,7 +338,7 @@ namespace EducationUI
 
             if (mainData.hasUnlockEvent)
             {
-                EventWindow w = new EventWindow(null, isSwapAni: true, hideBackButton: true);
+                EventWindow w = new EventWindow(null);
                 SingletonData<PopupManager>.Instance.ShowWindow(w);
             }
             else
@@ -387,7 +387,7 @@ namespace EducationUI
             bool goldEnough = mainData.checkGoldEnough(buyFoodCost);
             if (goldEnough)
             {
-                bool foodCreated = unitMgr.createFoodByReward(nextId, 4, createSpecialEffect:true);
+                bool foodCreated = unitMgr.createFoodByReward(nextId, 4);
                 if (foodCreated)
                 {
                     return mainData.costGold(buyFoodCost);
@@ -428,7 +428,7 @@ namespace EducationUI
 
         public ServerErrorCode adBuyFood(int id)
         {
-            bool foodCreated = unitMgr.createFoodByReward(id, 4, createSpecialEffect: true);
+            bool foodCreated = unitMgr.createFoodByReward(id, 4);
             if (foodCreated)
             {
                 return ServerErrorCode.NO_ERROR;
@@ -534,7 +534,7 @@ namespace EducationUI
             if (SingletonData<PopupManager>.Instance.BuyChefId != 0)
             {
                 SingletonData<PopupManager>.Instance.AddPopupOption(PopupNodeOption.BuyChefShowNode);
-                SingletonData<PopupManager>.Instance.TriggerPopupOption(isOption: false);
+                SingletonData<PopupManager>.Instance.TriggerPopupOption(false);
             }
         }
 
@@ -695,7 +695,7 @@ namespace EducationUI
         {
             GuideDataHandler.PostNotification("FoodCompoundSuccessNotification");
 
-            MergeFoodWindow win = new MergeFoodWindow(maxFoodId, isSwapAni: true);
+            MergeFoodWindow win = new MergeFoodWindow(maxFoodId, true);
             SingletonData<PopupManager>.Instance.ShowWindow(win);
 
             updateCollectUI();
@@ -704,7 +704,7 @@ namespace EducationUI
 
         private void onChangeLevelEvent(int level)
         {
-            LevelUpWindow win = new LevelUpWindow(level, isSwapAni: true);
+            LevelUpWindow win = new LevelUpWindow(level, true);
             SingletonData<PopupManager>.Instance.ShowWindow(win);
         }
 

@@ -11,6 +11,7 @@ namespace GuideUI
     public class GuideNodeLayer : GComponent
     {
 		public const string URL = "ui://8zd6mgzzqu4x5";
+		public const int MaskRenderQueue = 20;
 
         #region Define And Init
         

@@ -86,7 +86,7 @@ namespace ShopUI
             {
                 return;
             }
-            _userAvatarData = ConfigHandler<UserAvatarDataHander>.Instance.LoadUserAvatarTexture(DataHandler<UserBaseDataHandler>.Instance.GameBaseUserData.userId);
+            _userAvatarData = ConfigHandler<UserAvatarDataHander>.Instance.LoadUserAvatarTexture(DataHandler<UserBaseDataHandler>.Instance.GameBaseUserData.userId, "0");
             iconNode.unlockStatus.selectedIndex = 1;
             _userAvatarData.DoLoadAvatarTexture((Dictionary<string, object> results) =>
             {
@@ -147,7 +147,7 @@ namespace ShopUI
         {
             get
             {
-                return _data.status == (int)ChefData.ChefStatus.Lock && _data.Config.type == (int)ChefData.ChefType.Gem;
+                return _data.status == ChefStatus.Unlocking && _data.Config.type == ChefType.Resource;
             }
         }
 
@@ -189,9 +189,9 @@ namespace ShopUI
 			_data = data;
 			_uiData = _mainData.getChefUIData(_data);
 			reloadView();
-			bool statusLock = _data.status == (int)ChefData.ChefStatus.Lock;
-			bool statuseHired = _data.status == (int)ChefData.ChefStatus.Hired;
-			bool typeGem = _data.Config.type == (int)ChefData.ChefType.Gem;
+			bool statusLock = _data.status == ChefStatus.Unlocking;
+			bool statuseHired = _data.status == ChefStatus.Unlock;
+			bool typeGem = _data.Config.type == ChefType.Resource;
 			if (statuseHired)
 			{
 				btnStatus.selectedPage = HiredStatus;
@@ -225,7 +225,7 @@ namespace ShopUI
 
 		private void reloadView()
 		{
-			bool statusLock = _data.status == (int)ChefData.ChefStatus.Lock;
+			bool statusLock = _data.status == ChefStatus.Unlocking;
 			nameLabel.text = _uiData.isUnlock || statusLock ? _uiData.name : Common.LocalizedStringForKey("?????");
 			iconNode.icon.url = _uiData.objectConfig.FullUrl;
 			iconNode.unlockStatus.selectedIndex = _uiData.isUnlock || statusLock ? 1 : 0;

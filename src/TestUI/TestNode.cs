@@ -419,7 +419,7 @@ namespace TestUI
         private void TestAddRewardFood(int i)
         {
             int num = EducationNode.Instance.mainData.maxId > i ? i : EducationNode.Instance.mainData.maxId - 1;
-            EducationNode.Instance.unitMgr.createFoodByOperate(num);
+            EducationNode.Instance.unitMgr.createFoodByOperate(num, 4);
         }
 
         private void runGoldAnimation()

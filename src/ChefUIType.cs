@@ -1,0 +1,5 @@
+public enum ChefUIType
+{
+	Chef,
+	Gourmet,
+}

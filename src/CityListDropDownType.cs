@@ -1,0 +1,5 @@
+public enum CityListDropDownType
+{
+    ShowUp,
+    ShowDown,
+}

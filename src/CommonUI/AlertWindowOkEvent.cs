@@ -1,0 +1,4 @@
+namespace CommonUI
+{
+    public delegate void AlertWindowOkEvent();
+}

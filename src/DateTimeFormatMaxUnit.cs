@@ -1,0 +1,5 @@
+public enum DateTimeFormatMaxUnit
+{
+    Auto,
+    Minute,
+}

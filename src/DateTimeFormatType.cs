@@ -1,0 +1,5 @@
+public enum DateTimeFormatType
+{
+    Normal,
+    Clock,
+}

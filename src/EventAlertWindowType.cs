@@ -1,0 +1,6 @@
+public enum EventAlertWindowType
+{
+	HideGoBtn,
+	ShowGoBtn,
+	ShowLock,
+}

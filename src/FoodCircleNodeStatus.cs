@@ -1,0 +1,5 @@
+public enum FoodCircleNodeStatus
+{
+	Food,
+	Plate,
+}

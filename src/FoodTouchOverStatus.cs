@@ -1,0 +1,12 @@
+namespace SimpleStateMachine
+{
+	public enum FoodTouchOverStatus
+	{
+		Circle,
+		Trash,
+		RollBack,
+		Move,
+		Compound,
+		Exchange,
+	}
+}

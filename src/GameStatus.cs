@@ -1,0 +1,8 @@
+public enum GameStatus
+{
+    Prepare,
+    Start,
+    Progress,
+    Stop,
+    Over,
+}

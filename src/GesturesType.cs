@@ -1,0 +1,8 @@
+public enum GesturesType
+{
+    Left,
+    LeftOblique,
+    Right,
+    Top,
+    Down,
+}

@@ -1,0 +1,5 @@
+public enum GlobalControlType
+{
+	User,
+	Guide,
+}

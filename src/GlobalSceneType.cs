@@ -1,0 +1,5 @@
+public enum GlobalSceneType
+{
+	None,
+	SceneTypeEdu,
+}

@@ -1,0 +1,13 @@
+namespace IRGame
+{
+	public enum GourmetStatus
+	{
+		Lock,
+		Check,
+		Start,
+		Prepare,
+		StayPrepare,
+		Stay,
+		Over,
+	}
+}

@@ -1,0 +1,5 @@
+public enum GuideNodeLayerTouchStatus
+{
+    Normal,
+    Block,
+}

@@ -1,0 +1,4 @@
+// Marks a counted IObject; nothing is called through it.
+public interface IObjectCount
+{
+}

@@ -1,0 +1,7 @@
+public enum InterstitialType
+{
+    GoldPlate,
+    Money,
+    Prop,
+    PalyAdProp,
+}

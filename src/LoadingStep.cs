@@ -1,0 +1,19 @@
+public enum LoadingStep
+{
+	StepNone,
+	StepLoadInitAsset,
+	StepGetServerUrl,
+	StepGetServerConfig,
+	StepManifestUpdate,
+	StepAssetUpdate,
+	StepCheckLocalData,
+	StepLogin,
+	StepCheckGuide,
+	StepCheckFacebookFriends,
+	StepLeagueDefenseLog,
+	StepCupRankDefenseLog,
+	StepGetMyAlliance,
+	StepInitScene,
+	StepReplaceScene,
+	StepFinish,
+}

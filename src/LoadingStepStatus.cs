@@ -1,0 +1,6 @@
+public enum LoadingStepStatus
+{
+	LoadingStepBegin,
+	LoadingStepWaiting,
+	LoadingStepComplete,
+}

@@ -1,0 +1,4 @@
+// The root of the unit classes.
+public class NSObject
+{
+}

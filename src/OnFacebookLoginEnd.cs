@@ -1,0 +1,4 @@
+namespace GameStores
+{
+    public delegate void OnFacebookLoginEnd();
+}

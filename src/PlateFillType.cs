@@ -1,0 +1,6 @@
+public enum PlateFillType
+{
+	None,
+	Food,
+	Gourmet,
+}

@@ -1,0 +1,5 @@
+public enum ShopMenuType
+{
+    Food,
+    Chef,
+}

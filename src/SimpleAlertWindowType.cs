@@ -1,0 +1,5 @@
+public enum SimpleAlertWindowType
+{
+    OnlyOkBtn,
+    ConfirmBtn,
+}

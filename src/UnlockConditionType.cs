@@ -1,0 +1,6 @@
+public enum UnlockConditionType
+{
+	FoodId,
+	LevelAndExp,
+	Level,
+}

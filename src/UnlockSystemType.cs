@@ -1,0 +1,6 @@
+public enum UnlockSystemType
+{
+	System,
+	Parent,
+	Self,
+}

@@ -1,0 +1,6 @@
+public enum WindowAniType
+{
+    Normal,
+    Small,
+    Middle,
+}
