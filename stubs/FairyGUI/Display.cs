@@ -54,7 +54,32 @@ namespace FairyGUI
 	{
 		private static Stage _inst;
 
+		private readonly System.Collections.Generic.SortedDictionary<int, Vector2> _touches = new System.Collections.Generic.SortedDictionary<int, Vector2>();
+
 		public static Stage inst { get { return _inst ?? (_inst = new Stage()); } }
+
+		// A finger down (or moved) at this stage position; null lifts it. There is no pointer: tests touch here.
+		public void SetTouch(int touchId, Vector2? position)
+		{
+			if (position.HasValue)
+				_touches[touchId] = position.Value;
+			else
+				_touches.Remove(touchId);
+		}
+
+		public int[] GetAllTouch(int[] result)
+		{
+			int[] ids = new int[_touches.Count];
+			_touches.Keys.CopyTo(ids, 0);
+			return ids;
+		}
+
+		public Vector2 GetTouchPosition(int touchId)
+		{
+			Vector2 position;
+			_touches.TryGetValue(touchId, out position);
+			return position;
+		}
 	}
 
 	public struct Margin

@@ -238,6 +238,34 @@ namespace FairyGUI
 		}
 	}
 
+	// A two-finger pinch on its host; delta is the last change of scale (the distance ratio less one).
+	public class PinchGesture : EventDispatcher
+	{
+		public GObject host;
+		public float delta;
+		internal bool enabled = true;
+
+		public PinchGesture(GObject host)
+		{
+			this.host = host;
+		}
+
+		public EventListener onBegin { get { return GetListener("onPinchBegin"); } }
+		public EventListener onAction { get { return GetListener("onPinchAction"); } }
+		public EventListener onEnd { get { return GetListener("onPinchEnd"); } }
+
+		public void Enable(bool value)
+		{
+			enabled = value;
+		}
+
+		public void Dispose()
+		{
+			enabled = false;
+			host = null;
+		}
+	}
+
 	// Shows a text field's text a character at a time.
 	public class TypingEffect
 	{
