@@ -17,6 +17,17 @@ public static class DictionaryConvert
         return value;
     }
 
+    // Protobuf map fields (MapField) are read the same way.
+    public static V objectValue<K, V>(this IDictionary<K, V> dict, K key, V defaultValue = default(V))
+    {
+        V value;
+        if (dict == null || key == null || !dict.TryGetValue(key, out value))
+        {
+            return defaultValue;
+        }
+        return value;
+    }
+
     private static object rawValue<K, V>(Dictionary<K, V> dict, K key)
     {
         V value;
