@@ -8,6 +8,7 @@ using UnityEngine.Purchasing.Security;
 using DG.Tweening;
 using GameHTTP;
 using GameLib;
+using NotificationCenter = GameLib.NotificationCenter;
 using GameSDK;
 using UnityEngine.Purchasing.Extension;
 

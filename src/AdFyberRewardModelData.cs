@@ -1,0 +1,7 @@
+// Fyber's rewarded video ads.
+public class AdFyberRewardModelData : AdModelData
+{
+    public AdFyberRewardModelData() : base(AdvertisersName.FyberReward, true)
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// The ad network's test ads (rewarded).
+public class AdTestModelData : AdModelData
+{
+    public AdTestModelData() : base(AdvertisersName.Test, true)
+    {
+    }
+}

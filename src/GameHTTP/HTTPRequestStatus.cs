@@ -1,0 +1,12 @@
+namespace GameHTTP
+{
+    public enum HTTPRequestStatus
+    {
+        Ready,
+        Start,
+        Sent,
+        Retry,
+        Success,
+        Fail,
+    }
+}

@@ -1,0 +1,6 @@
+namespace GameStores
+{
+    public delegate void OnLoginEnd();
+
+    public delegate void OnFacebookLoginEnd();
+}
