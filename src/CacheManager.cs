@@ -57,7 +57,7 @@ public class CacheManager : SingletonData<CacheManager>
         AvatarTextureCacheObject cache;
         if (!_avatarTextures.TryGetValue(url, out cache))
         {
-            cache = new AvatarTextureCacheObject();
+            cache = new AvatarTextureCacheObject(url);
             _avatarTextures[url] = cache;
         }
         return cache;

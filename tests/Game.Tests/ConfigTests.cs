@@ -8,7 +8,7 @@ namespace Game.Tests
     public class ConfigTests
     {
         // As LoadingNode.CorReloadConfig: module.json first, then every module's config in its order.
-        private static void LoadConfigs()
+        internal static void LoadConfigs()
         {
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
             ConfigHandler<ModuleManager>.Instance.LoadConfig();
