@@ -2,5 +2,5 @@ public enum UnlockSystemType
 {
 	System,
 	Parent,
-	Self,
+	Self = System,
 }
