@@ -16,8 +16,13 @@ public class DataUtils : SingletonData<DataUtils>
         return getSkillActivator<T>(getType(className));
     }
 
+    // Rules are made with their parameters, which the game does not configure: an empty set.
     public T getSkillActivator<T>(Type type)
     {
-        return (T)Activator.CreateInstance(type);
+        if (type.GetConstructor(Type.EmptyTypes) != null)
+        {
+            return (T)Activator.CreateInstance(type);
+        }
+        return (T)Activator.CreateInstance(type, new Dictionary<string, object>());
     }
 }
