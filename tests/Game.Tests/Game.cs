@@ -17,6 +17,15 @@ namespace Game.Tests
             return Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
         }
 
+        // A new player who took the loading screen's offer to skip every guide (the game's TestCompleteAllGuide),
+        // then started again: the restaurant with no tutorial in control.
+        public static EducationNode StartPastTutorial()
+        {
+            Start();
+            DataHandler<GuideDataHandler>.Instance.TestCompleteAllGuide();
+            return Start(Application.persistentDataPath);
+        }
+
         // Starts the game on this save folder (a new one by default) and runs it until the restaurant is up.
         // After the first start, a start is the game's own restart: back to the loading scene, all data reloaded.
         public static EducationNode Start(string saveFolder = null)
@@ -30,6 +39,9 @@ namespace Game.Tests
             else
             {
                 PlayerPrefsUtils.ForceSave();
+                // what a new process starts with: the main restaurant, and the player in control
+                SingletonData<SettingManager>.Instance.currentSceneName = EduScene.Main;
+                Global.Instance.controlType = GlobalControlType.User;
                 Application.persistentDataPath = saveFolder;
                 Global.Instance.ReloadGame(true);
                 RunUntil(() => EducationNode.Instance == null);
