@@ -19,9 +19,9 @@ public static class Program
 		SceneManager.RegisterScene(1, "EduScene", () =>
 		{
 			GameObject go = new GameObject("EducationController");
+			go.AddComponent<PretreatEducationController>(); // first: its OnDestroy tears the restaurant down before the panel's views go
 			go.AddComponent<UIPanel>();
 			go.AddComponent<EducationController>();
-			go.AddComponent<PretreatEducationController>();
 		});
 	}
 

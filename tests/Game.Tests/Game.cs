@@ -23,6 +23,7 @@ namespace Game.Tests
         {
             Start();
             DataHandler<GuideDataHandler>.Instance.TestCompleteAllGuide();
+            DataHandler<GuideDataHandler>.Instance.StopGuideData(); // guide 1 had begun: end it, as a new process would not run it
             return Start(Application.persistentDataPath);
         }
 
