@@ -56,6 +56,7 @@ public sealed class ChefDataHandler : DataHandler<ChefDataHandler> {
 
 	public override void CleanCacheData ()
 	{
+		_chefDatas.Clear ();
 	}
 
 	#endregion

@@ -74,6 +74,7 @@ public sealed class EventDataHandler : DataHandler<EventDataHandler>
 
     public override void CleanCacheData()
     {
+        _eventDatas.Clear();
     }
 
     public override void SaveCacheData()
