@@ -48,10 +48,10 @@ namespace Game.Tests
             node.unitMgr.createFoodByReward(id);
             node.unitMgr.createFoodByReward(id);
             Game.Run(10f);
-            Food[] foods = node.unitMgr.foods;
-            Food dragged = foods[foods.Length - 2];
+            Food[] foods = System.Array.FindAll(node.unitMgr.foods, f => f.foodData.id == id);
+            Food dragged = foods[0];
             dragged.node.onDragStart.Call();
-            dragged.node.xy = foods[foods.Length - 1].node.xy;
+            dragged.node.xy = foods[1].node.xy;
             dragged.node.onDragEnd.Call();
             Game.Run(2f);
         }
