@@ -88,6 +88,7 @@ public class OfflineRewardWindow : PopupWindow<OfflineRewardUI.OfflineRewardMain
             EducationUI.EducationNode.Instance.ShowNoticeInformationNode(ServerErrorCode.GEM_NOT_ENOUGH);
             return;
         }
+        EducationUI.EducationNode.Instance.mainData.costGem(this._costKeyCount.Count);
         this._rate = DataHandler<OfflineDataHandler>.Instance.offlineConfig.gemRate;
         this.CloseBtnEvent();
     }

@@ -926,6 +926,7 @@ namespace EducationUI
 
             this.onAddedToStage.Remove(AddedToStage);
             this.onRemovedFromStage.Remove(RemovedFromStage);
+            FairyGUI.Timers.inst.Remove(GameUpdate);
 
             Global.Instance.OnFocus -= OnApplicationFocus;
             Instance = null;

@@ -229,6 +229,8 @@ namespace FairyGUI
 	public class Transition
 	{
 		internal string name;
+		internal GComponent owner;
+		internal bool showsOwner; // the art's Visible keyframe on the owner at the start (view attribute visible="true")
 		private bool _playing;
 		public bool invalidateBatchingEveryFrame;
 		private readonly List<KeyValuePair<string, TransitionHook>> _hooks = new List<KeyValuePair<string, TransitionHook>>();
@@ -263,6 +265,9 @@ namespace FairyGUI
 			_onComplete = onComplete;
 			_play++;
 			_playing = true;
+			_paused = false;
+			if (showsOwner)
+				owner.visible = true;
 			Timers.inst.AddUpdate(Step);
 		}
 

@@ -159,6 +159,8 @@ namespace FairyGUI
 				{
 					Transition transition = new Transition();
 					transition.name = e.GetAttribute("name");
+					transition.owner = com;
+					transition.showsOwner = e.GetAttribute("visible") == "true";
 					com._transitions.Add(transition);
 				}
 				else
