@@ -77,7 +77,19 @@ namespace Game.Tests
         // The critic that arrives on a plate after the interval; tapping it opens its card.
         private static GastronomeNode TapNextCritic(EducationNode node)
         {
-            Engine.Run(DataHandler<GourmetDataHandler>.Instance.gourmetConfig.interval - 5, 0.5f);
+            // meanwhile the kitchen makes dishes: the player opens each and bins it, so that plates stay free
+            for (float t = 0; t < DataHandler<GourmetDataHandler>.Instance.gourmetConfig.interval - 5; t += 0.5f)
+            {
+                foreach (Food dish in node.unitMgr.foods.Where(f => f.foodStatus != 0 && f.plate != null))
+                {
+                    if (dish.foodStatus == 1)
+                        dish.node.onClick.Call();
+                    dish.node.onDragStart.Call();
+                    dish.node.xy = new Vector2(20, 500);
+                    dish.node.onDragEnd.Call();
+                }
+                Engine.Run(0.5f, 0.5f);
+            }
             Assert.DoesNotContain(node.unitMgr.plates, p => ((Plate)p).gourmet != null);
             Engine.Run(6, 0.5f);
             node.unitMgr.plates.Select(p => ((Plate)p).gourmet).Single(g => g != null).node.onTouchBegin.Call();
