@@ -1,6 +1,8 @@
 // Stand-in for Unity's Java bridge. There is no Android here: java.util.Locale and java.util.TimeZone
-// answer from this machine's culture and time zone; any other class is not found, as on a device without it.
+// answer from this machine's culture and time zone; an Intent started from the activity (the e-mail the game
+// sends) is kept in startedIntents; any other class is not found, as on a device without it.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 
 namespace UnityEngine
@@ -17,11 +19,18 @@ namespace UnityEngine
 		protected readonly string _className;
 		private readonly object _value;
 
+		private static readonly string[] _classes = { "java.util.Locale", "java.util.TimeZone", "android.content.Intent", "android.net.Uri", "com.unity3d.player.UnityPlayer" };
+
+		// Each intent's action, data and extras by their Android names.
+		public static readonly List<Dictionary<string, object>> startedIntents = new List<Dictionary<string, object>>();
+
 		public AndroidJavaObject(string className, params object[] args)
 		{
-			if (className != "java.util.Locale" && className != "java.util.TimeZone")
+			if (Array.IndexOf(_classes, className) < 0)
 				throw new AndroidJavaException("java.lang.ClassNotFoundException: " + className);
 			_className = className;
+			if (className == "android.content.Intent")
+				_value = new Dictionary<string, object>();
 		}
 
 		internal AndroidJavaObject(string className, object value)
@@ -61,6 +70,18 @@ namespace UnityEngine
 					case "getDisplayName": return (ReturnType)(object)locale.EnglishName;
 				}
 			}
+			Dictionary<string, object> intent = _value as Dictionary<string, object>;
+			if (intent != null && (methodName == "setAction" || methodName == "setData" || methodName == "putExtra"))
+			{
+				object arg = args[args.Length - 1];
+				intent[methodName == "putExtra" ? (string)args[0] : methodName.Substring(3).ToLowerInvariant()] = arg is AndroidJavaObject ? ((AndroidJavaObject)arg)._value : arg;
+				return (ReturnType)(object)this;
+			}
+			if (methodName == "startActivity" && _className == "android.app.Activity")
+			{
+				startedIntents.Add((Dictionary<string, object>)((AndroidJavaObject)args[0])._value);
+				return default(ReturnType);
+			}
 			if (_value is TimeZoneInfo)
 			{
 				TimeZoneInfo zone = (TimeZoneInfo)_value;
@@ -80,11 +101,19 @@ namespace UnityEngine
 				return (ReturnType)(object)new AndroidJavaObject(_className, (object)culture);
 			if (methodName == "getDefault" && _className == "java.util.TimeZone")
 				return (ReturnType)(object)new AndroidJavaObject(_className, (object)TimeZoneInfo.Local);
+			if (methodName == "parse" && _className == "android.net.Uri")
+				return (ReturnType)(object)new AndroidJavaObject(_className, args[0]);
 			throw new AndroidJavaException("java.lang.NoSuchMethodError: " + _className + "." + methodName);
 		}
 
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
+			if (_className == "android.content.Intent" && fieldName.StartsWith("ACTION_"))
+				return (FieldType)(object)("android.intent.action." + fieldName.Substring(7));
+			if (_className == "android.content.Intent" && fieldName.StartsWith("EXTRA_"))
+				return (FieldType)(object)("android.intent.extra." + fieldName.Substring(6));
+			if (_className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity")
+				return (FieldType)(object)new AndroidJavaObject("android.app.Activity", (object)null);
 			throw new AndroidJavaException("java.lang.NoSuchFieldError: " + _className + "." + fieldName);
 		}
 

@@ -28,7 +28,7 @@ namespace UnityEngine
 		public static string identifier { get; set; } = "com.game.restaurant";
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 		public static int targetFrameRate { get; set; }
-		public static bool isQuitting { get; private set; }
+		public static bool isQuitting { get; set; } // a new start clears it
 
 		// The URLs the game asked the device to open.
 		public static readonly List<string> openedURLs = new List<string>();

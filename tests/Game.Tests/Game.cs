@@ -38,13 +38,18 @@ namespace Game.Tests
             }
             else
             {
+                Engine.RunFrame(Program.FrameTime); // the last frame writes what changed
                 PlayerPrefsUtils.ForceSave();
-                // what a new process starts with: the main restaurant, and the player in control
-                SingletonData<SettingManager>.Instance.currentSceneName = EduScene.Main;
-                Global.Instance.controlType = GlobalControlType.User;
                 Application.persistentDataPath = saveFolder;
                 Global.Instance.ReloadGame(true);
                 RunUntil(() => EducationNode.Instance == null);
+                // what a new process starts with: not quitting, the save's data and texts in its language,
+                // the main restaurant, and the player in control
+                Application.isQuitting = false;
+                ConfigHandler<ModuleManager>.Instance.ReloadGameData();
+                ConfigHandler<LocalizableDataHandler>.Instance.ReloadFairyLocalizable();
+                SingletonData<SettingManager>.Instance.currentSceneName = EduScene.Main;
+                Global.Instance.controlType = GlobalControlType.User;
             }
             RunUntil(() => EducationNode.Instance != null && EducationController.eduPanel != null);
             Run(1f);
