@@ -3,5 +3,5 @@ public enum InterstitialType
     GoldPlate,
     Money,
     Prop,
-    PalyAdProp,
+    PalyAdProp = Prop,
 }

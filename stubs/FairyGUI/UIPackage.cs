@@ -199,6 +199,9 @@ namespace FairyGUI
 			string url = e.GetAttribute("url");
 			if (url != null)
 				child.icon = url;
+			string page = e.GetAttribute("page"), controllerName = e.GetAttribute("controller");
+			if (page != null)	// a button that selects a page of its parent's controller when clicked
+				child.onClick.Add(() => child.parent.GetController(controllerName).selectedPage = page);
 			GList list = child as GList;
 			if (list != null)
 			{

@@ -41,7 +41,20 @@ namespace UnityEngine
 				}
 			}
 			if (onFrame != null)
-				onFrame();
+			{
+				// each hook stands for a behaviour's Update: an exception in it is logged, as Unity does
+				foreach (Action hook in onFrame.GetInvocationList())
+				{
+					try
+					{
+						hook();
+					}
+					catch (Exception e)
+					{
+						Debug.LogException(e);
+					}
+				}
+			}
 			foreach (MonoBehaviour behaviour in behaviours.ToArray())
 			{
 				if (behaviour.started && !behaviour.destroyed && behaviour.isActiveAndEnabled)

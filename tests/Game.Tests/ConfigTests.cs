@@ -11,6 +11,7 @@ namespace Game.Tests
         internal static void LoadConfigs()
         {
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
+            DataHandlerUtils.ExtraPrefix = string.Empty;    // the main restaurant's configs, whatever city a game test left
             ConfigHandler<ModuleManager>.Instance.LoadConfig();
             Assert.True(ConfigHandler<ModuleManager>.Instance.configLoaded);
             foreach (IConfigHandler handler in ConfigHandler<ModuleManager>.Instance.moduleConfigs.getValuesList())
@@ -74,6 +75,7 @@ namespace Game.Tests
             mainData.addFood(mainData.getNextFoodData(1, FoodSource.Buy), FoodSource.Buy);
             mainData.addFood(mainData.getNextFoodData(1, FoodSource.Buy), FoodSource.Buy);
             Assert.Equal(22 * 1.08 * 1.08, mainData.getFoodCost(1), 3);
+            mainData.stop();
         }
     }
 }
