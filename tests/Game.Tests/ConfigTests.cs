@@ -11,6 +11,7 @@ namespace Game.Tests
         internal static void LoadConfigs()
         {
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
+            DataHandlerUtils.ExtraPrefix = string.Empty;    // the main restaurant's configs, whatever city a game test left
             ConfigHandler<ModuleManager>.Instance.LoadConfig();
             Assert.True(ConfigHandler<ModuleManager>.Instance.configLoaded);
             foreach (IConfigHandler handler in ConfigHandler<ModuleManager>.Instance.moduleConfigs.getValuesList())
