@@ -12,16 +12,17 @@ public static class Program
 {
 	public const float FrameTime = 1f / 30f;
 
-	// Build index 0 the Loading scene, 1 the restaurant (its cities load into it too).
+	// Build index 0 the Loading scene, 1 the restaurant (its cities load into it too). PretreatEducationController
+	// comes first so that, on unloading, it tears the restaurant down before UIPanel disposes its UI.
 	public static void RegisterScenes()
 	{
 		SceneManager.RegisterScene(0, "Loading", () => new GameObject("LoadingController").AddComponent<LoadingController>());
 		SceneManager.RegisterScene(1, "EduScene", () =>
 		{
 			GameObject go = new GameObject("EducationController");
+			go.AddComponent<PretreatEducationController>();
 			go.AddComponent<UIPanel>();
 			go.AddComponent<EducationController>();
-			go.AddComponent<PretreatEducationController>();
 		});
 	}
 

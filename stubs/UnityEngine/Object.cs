@@ -116,6 +116,19 @@ namespace UnityEngine
 			components.Add(transform);
 		}
 
+		// The first active object of this name (native code reaches the game this way, through UnitySendMessage).
+		public static GameObject Find(string name)
+		{
+			return Engine.gameObjects.Find(go => go.name == name && go.activeInHierarchy);
+		}
+
+		// Calls the message on each behaviour of this object that has it.
+		public void SendMessage(string methodName, object value)
+		{
+			foreach (Component component in components.ToArray())
+				component.SendMessage(methodName, value);
+		}
+
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return _active; } }

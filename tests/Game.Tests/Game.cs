@@ -39,9 +39,11 @@ namespace Game.Tests
             else
             {
                 PlayerPrefsUtils.ForceSave();
-                // what a new process starts with: the main restaurant, and the player in control
+                // what a new process starts with: the main restaurant, the player in control, no Facebook login yet
                 SingletonData<SettingManager>.Instance.currentSceneName = EduScene.Main;
                 Global.Instance.controlType = GlobalControlType.User;
+                UserBaseDataHandler user = DataHandler<UserBaseDataHandler>.Instance;
+                user.LoginPlatformId = user.LoginPlatformKey = user.LoginPlatformUserName = null;
                 Application.persistentDataPath = saveFolder;
                 Global.Instance.ReloadGame(true);
                 RunUntil(() => EducationNode.Instance == null);
