@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using cn.sharesdk.unity3d;
 using EducationUI;
 using FairyGUI;
