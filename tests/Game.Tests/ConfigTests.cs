@@ -74,6 +74,8 @@ namespace Game.Tests
             mainData.addFood(mainData.getNextFoodData(1, FoodSource.Buy), FoodSource.Buy);
             mainData.addFood(mainData.getNextFoodData(1, FoodSource.Buy), FoodSource.Buy);
             Assert.Equal(22 * 1.08 * 1.08, mainData.getFoodCost(1), 3);
+            // as the restaurant does when it closes: off the global events it joined in preload
+            mainData.stop();
         }
     }
 }

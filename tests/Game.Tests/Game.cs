@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using EducationUI;
 using FairyGUI;
 using UnityEngine;
@@ -41,12 +43,13 @@ namespace Game.Tests
                 PlayerPrefsUtils.ForceSave();
                 // what a new process starts with: the main restaurant, the player in control, no Facebook login yet
                 SingletonData<SettingManager>.Instance.currentSceneName = EduScene.Main;
-                Global.Instance.controlType = GlobalControlType.User;
                 UserBaseDataHandler user = DataHandler<UserBaseDataHandler>.Instance;
                 user.LoginPlatformId = user.LoginPlatformKey = user.LoginPlatformUserName = null;
                 Application.persistentDataPath = saveFolder;
                 Global.Instance.ReloadGame(true);
                 RunUntil(() => EducationNode.Instance == null);
+                // only once the old restaurant is gone, so that it starts no guide in its last frames
+                Global.Instance.controlType = GlobalControlType.User;
             }
             RunUntil(() => EducationNode.Instance != null && EducationController.eduPanel != null);
             Run(1f);
@@ -64,6 +67,19 @@ namespace Game.Tests
             {
                 Assert.True(t < maxSeconds, "timed out");
                 Engine.RunFrame(Program.FrameTime);
+            }
+        }
+
+        // Runs frames with a moment of real time between them until done: for answers that come from other threads
+        // (the game server over HTTP, downloads).
+        public static void WaitUntil(Func<bool> done, int maxMilliseconds = 10000)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(clock.ElapsedMilliseconds < maxMilliseconds, "timed out");
+                Engine.RunFrame(Program.FrameTime);
+                Thread.Sleep(5);
             }
         }
 

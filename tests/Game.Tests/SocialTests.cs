@@ -69,15 +69,14 @@ namespace Game.Tests
         {
             EducationNode node = Game.StartPastTutorial();
             FacebookUI.FacebookMainNode window = OpenFacebook(node);
+            ButtonUI.IconMaskNode slot = ((ButtonUI.GastronomeButton)((GastronomeSmallNode)node.gastronomeList.GetChildAt(0)).iconNode).iconNode;
+            GLoader icon = ((ButtonUI.GastronomeButton)window.iconNode).iconNode.iconNode;
             Login(window);
-            Game.Run(10f);
+            Game.WaitUntil(() => slot.iconNode.texture != null && icon.texture != null);
 
             string userId = DataHandler<UserBaseDataHandler>.Instance.GameBaseUserData.userId;
             Assert.True(File.Exists(Global.Instance.GetUserAvatarPath(userId)));
-            ButtonUI.IconMaskNode slot = ((ButtonUI.GastronomeButton)((GastronomeSmallNode)node.gastronomeList.GetChildAt(0)).iconNode).iconNode;
             Assert.Equal("user", slot.iconStatus.selectedPage);
-            Assert.NotNull(slot.iconNode.texture);
-            Assert.NotNull(((ButtonUI.GastronomeButton)window.iconNode).iconNode.iconNode.texture);
         }
 
         // Two equal dishes merged make a new dish: its window's share button shares a screenshot and gives the

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using EducationUI;
 using FairyGUI;
 using NetworkLoadingUI;
@@ -30,17 +29,6 @@ namespace Game.Tests
             return alert == null ? null : alert.mainNode.contentNode.contentLabel.text;
         }
 
-        // Store answers and the server's validation come from other threads: frames with a moment between them.
-        private static void RunUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 300 && !done(); i++)
-            {
-                Engine.RunFrame(Program.FrameTime);
-                Thread.Sleep(1);
-            }
-            Assert.True(done(), "timed out");
-        }
-
         private static ShopProductWindow OpenGemStore(EducationNode node)
         {
             ((CommonUI.ResourceNode)node.gemResourceNode).addBtn.onClick.Call();
@@ -64,7 +52,7 @@ namespace Game.Tests
             Assert.Equal("60", cell.gemNode.countLabel.text);
             list.onClickItem.Call(cell);
             Assert.True(Overlay().visible);
-            RunUntil(() => !Overlay().visible);
+            Game.WaitUntil(() => !Overlay().visible);
             Game.Run(0.5f);
             Assert.Equal(gems, Gems());
             Assert.NotNull(Game.Top<ShopProductWindow>());
@@ -82,7 +70,7 @@ namespace Game.Tests
 
             UnityPurchasing.LetNextPurchasePay();
             list.onClickItem.Call(list.GetChildAt(1));
-            RunUntil(() => AlertText() != null);
+            Game.WaitUntil(() => AlertText() != null);
 
             Assert.Equal("BUY SUCCESS! YOU ARE THE REAL TYCOON!", AlertText());
             Assert.Equal(gems + 330, Gems());
@@ -135,12 +123,12 @@ namespace Game.Tests
                 Assert.Equal("$0.99", buy.text);
 
                 buy.onClick.Call();
-                RunUntil(() => !Overlay().visible);
+                Game.WaitUntil(() => !Overlay().visible);
                 Game.Run(0.5f);
                 Assert.NotNull(Game.Top<RemoveAdsWindow>());
                 UnityPurchasing.LetNextPurchasePay();
                 buy.onClick.Call();
-                RunUntil(() => AlertText() != null);
+                Game.WaitUntil(() => AlertText() != null);
                 Assert.Equal("BUY SUCCESS! YOU ARE THE REAL TYCOON!", AlertText());
                 Game.Top<CommonUI.SimpleAlertWindow>().CloseBtnEvent();
                 Game.Run(1f);
