@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using EducationUI;
 using FairyGUI;
 using UnityEngine;
@@ -44,9 +46,12 @@ namespace Game.Tests
                 Application.persistentDataPath = saveFolder;
                 Global.Instance.ReloadGame(true);
                 RunUntil(() => EducationNode.Instance == null);
-                // what a new process starts with: not quitting, the save's data and texts in its language,
-                // the main restaurant, and the player in control
+                // what a new process starts with, once the old restaurant is gone (so that it starts no guide in its
+                // last frames): not quitting, the save's data and texts in its language, the main restaurant,
+                // no Facebook login yet, and the player in control
                 Application.isQuitting = false;
+                UserBaseDataHandler user = DataHandler<UserBaseDataHandler>.Instance;
+                user.LoginPlatformId = user.LoginPlatformKey = user.LoginPlatformUserName = null;
                 ConfigHandler<ModuleManager>.Instance.ReloadGameData();
                 ConfigHandler<LocalizableDataHandler>.Instance.ReloadFairyLocalizable();
                 SingletonData<SettingManager>.Instance.currentSceneName = EduScene.Main;
@@ -68,6 +73,19 @@ namespace Game.Tests
             {
                 Assert.True(t < maxSeconds, "timed out");
                 Engine.RunFrame(Program.FrameTime);
+            }
+        }
+
+        // Runs frames with a moment of real time between them until done: for answers that come from other threads
+        // (the game server over HTTP, downloads).
+        public static void WaitUntil(Func<bool> done, int maxMilliseconds = 10000)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(clock.ElapsedMilliseconds < maxMilliseconds, "timed out");
+                Engine.RunFrame(Program.FrameTime);
+                Thread.Sleep(5);
             }
         }
 
