@@ -19,9 +19,9 @@ public static class Program
 		SceneManager.RegisterScene(1, "EduScene", () =>
 		{
 			GameObject go = new GameObject("EducationController");
+			go.AddComponent<PretreatEducationController>(); // first: its OnDestroy takes the restaurant down while the UI stands
 			go.AddComponent<UIPanel>();
 			go.AddComponent<EducationController>();
-			go.AddComponent<PretreatEducationController>();
 		});
 	}
 

@@ -80,6 +80,7 @@ public class AdUpgradeFoodWindow: PopupWindow<AdUpgradeFoodMainNode>
         }
         EducationNode.Instance.mainData.costGem(DataHandler<AdsDataHandler>.Instance.UpgradeCostKeyCount.Count); 
         ServerErrorCode errorCode = EducationNode.Instance.UpgradeBuyFood(_buyFoodId, _upgradeId);
+        _isPlayAd = true;
         EducationNode.Instance.ShowNoticeInformationNode(errorCode);
         _mainNode.status.selectedIndex = 1;
     }

@@ -387,6 +387,6 @@ public class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 
     protected virtual void CloseAndDispose()
     {
-        root.HideWindowImmediately(this);
+        root.HideWindowImmediately(this, true);
     }
 }

@@ -910,6 +910,7 @@ namespace EducationUI
                 return;
             }
             status = GameStatus.Over;
+            FairyGUI.Timers.inst.Remove(GameUpdate);
 
             //UI
             stopUI();

@@ -162,7 +162,13 @@ namespace FairyGUI
 					com._transitions.Add(transition);
 				}
 				else
-					com.AddChild(com.package.CreateChild(e, itemId));
+				{
+					GObject child = com.AddChild(com.package.CreateChild(e, itemId));
+					// a radio button: a click selects its page of the parent's controller
+					string page = e.GetAttribute("page");
+					if (page != null)
+						child.onClick.Add(() => com.GetController(e.GetAttribute("controller")).selectedPage = page);
+				}
 			}
 		}
 

@@ -74,6 +74,7 @@ namespace Game.Tests
             mainData.addFood(mainData.getNextFoodData(1, FoodSource.Buy), FoodSource.Buy);
             mainData.addFood(mainData.getNextFoodData(1, FoodSource.Buy), FoodSource.Buy);
             Assert.Equal(22 * 1.08 * 1.08, mainData.getFoodCost(1), 3);
+            mainData.stop();
         }
     }
 }

@@ -39,12 +39,14 @@ namespace Game.Tests
             else
             {
                 PlayerPrefsUtils.ForceSave();
-                // what a new process starts with: the main restaurant, and the player in control
+                // no guide starts in the restaurant going down (an earlier test may have swapped the data under it);
+                // then what a new process starts with: the main restaurant, and the player in control
+                Global.Instance.controlType = GlobalControlType.Guide;
                 SingletonData<SettingManager>.Instance.currentSceneName = EduScene.Main;
-                Global.Instance.controlType = GlobalControlType.User;
                 Application.persistentDataPath = saveFolder;
                 Global.Instance.ReloadGame(true);
                 RunUntil(() => EducationNode.Instance == null);
+                Global.Instance.controlType = GlobalControlType.User;
             }
             RunUntil(() => EducationNode.Instance != null && EducationController.eduPanel != null);
             Run(1f);
