@@ -43,9 +43,10 @@ namespace Game.Tests
             return (FoodCellNode)shop.list.GetChildAt(id - 1);
         }
 
+        // dishes of this id on the plates, less those the kitchen made by itself meanwhile
         private static int Plated(int id)
         {
-            return DataHandler<FoodDataHandler>.Instance.foodDatas.Values.Count(f => f.id == id);
+            return DataHandler<FoodDataHandler>.Instance.foodDatas.Values.Count(f => f.id == id && f.source != FoodSource.Produce);
         }
 
         // the purchase is checked by the game-server stand-in off the engine's frames
