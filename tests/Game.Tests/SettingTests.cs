@@ -116,6 +116,9 @@ namespace Game.Tests
             Game.Run(1f);
             Assert.Equal(100000100, DataHandler<ResourceDataHandler>.Instance.GetCacheData(1).count);
             Assert.Equal("$ 100M", node.userLevelNode.totalGoldLabel.text);
+            cheats.Cast<GButton>().First(c => c.title == "FoodInfoWindow").onClick.Call(); // the last dish's card
+            Game.Run(1f);
+            Assert.Equal("Grand Banquet", Game.Top<FoodInfoWindow>().mainNode.upgradeFoodNameLabel.text);
 
             cheats.Cast<GButton>().First(c => c.title == "重启游戏").onClick.Call();
             Game.RunUntil(() => EducationNode.Instance != null && EducationNode.Instance != node);
