@@ -89,6 +89,20 @@ namespace Game.Tests
             }
         }
 
+        // The window on top closed through its close button, as a player closes it.
+        public static void Close()
+        {
+            SingletonData<PopupManager>.Instance.GetTopWindow().MainNode.GetChild("closeButton").onClick.Call();
+            Run(1f);
+        }
+
+        // Every window that comes up closed, each through its close button.
+        public static void CloseWindows()
+        {
+            while (SingletonData<PopupManager>.Instance.GetTopWindow() != null)
+                Close();
+        }
+
         // The topmost window on the screen, if it is of this type.
         public static T Top<T>() where T : class
         {

@@ -65,13 +65,6 @@ namespace Game.Tests
             return area.parent.TransformPoint(area.xy + area.size * 0.5f, node.tableNode.cuttingBoardNode);
         }
 
-        // Shuts the windows that come up, each through its close button.
-        private static void CloseWindows()
-        {
-            for (IPopupWindow w; (w = SingletonData<PopupManager>.Instance.GetTopWindow()) != null; Game.Run(1))
-                w.MainNode.GetChild("closeButton").onClick.Call();
-        }
-
         // The resting dishes of this id.
         private static Food[] Dishes(EducationNode node, int id)
         {
@@ -159,7 +152,7 @@ namespace Game.Tests
 
             // 3: the first dish 3, back in the restaurant with a waiter free: the speed-up
             Drag(Dishes(node, 2)[0].node, Dishes(node, 2)[1].node.xy);
-            CloseWindows();
+            Game.CloseWindows();
             Assert.Equal(3, Current.GuideConfig.Id);
             Says("Customers are waiting! Let's make the waiters faster.");
             Click(At(node.speedButton));
@@ -173,7 +166,7 @@ namespace Game.Tests
             // 4: the first dish 5 (two dishes 4 of a reward merged): hire a chef
             Reward(node, 4, 4);
             Drag(Dishes(node, 4)[0].node, Dishes(node, 4)[1].node.xy);
-            CloseWindows();
+            Game.CloseWindows();
             Assert.Equal(4, Current.GuideConfig.Id);
             Says("A good chef brings more gold. Let's hire one!");
             Click(At(node.shopButton));
@@ -189,12 +182,12 @@ namespace Game.Tests
             Click(chef.fullScreenCloseButton);
             Click(At(node.worldMapBtn));
             Assert.True(guides.GetGuideComplete(4));
-            CloseWindows();
+            Game.CloseWindows();
 
             // 6: the first dish 6 opens city 1: travel there
             Reward(node, 5);
             Drag(Dishes(node, 5)[0].node, Dishes(node, 5)[1].node.xy);
-            CloseWindows();
+            Game.CloseWindows();
             Assert.Equal(6, Current.GuideConfig.Id);
             Says("A new city is open! Let's travel there.");
             Click(At(node.worldMapBtn));

@@ -41,12 +41,6 @@ namespace Game.Tests
             return GRoot.inst.GetChildren().OfType<NoticeInformationNode>().Last().infoNode.titleLabel.text;
         }
 
-        static void CloseWindows()
-        {
-            for (IPopupWindow w; (w = SingletonData<PopupManager>.Instance.GetTopWindow()) != null; Game.Run(0.5f))
-                w.MainNode.GetChild("closeButton").onClick.Call();
-        }
-
         // Plays on as a player: closes the window on top, else merges two equal dishes, else buys two.
         static void MergeUntil(EducationNode node, System.Func<bool> done)
         {
@@ -146,7 +140,7 @@ namespace Game.Tests
             Assert.Null(On(node, 2));
             Assert.Equal(2, On(node, 3).foodData.id);
             Assert.Equal(2, DataHandler<FoodDataHandler>.Instance.foodDatas.Count);
-            CloseWindows();
+            Game.CloseWindows();
 
             Drag(first, PlateXY(node, 3));
             Assert.Same(first, On(node, 3));
@@ -213,7 +207,7 @@ namespace Game.Tests
             Assert.Equal("Toast", window.mainNode.foodNameLabel.text);
             Assert.Equal("2", window.mainNode.levelNode.levelLabel.text);
             Assert.Equal(2, node.mainData.currentMaxId);
-            CloseWindows();
+            Game.CloseWindows();
 
             Drag(On(node, 3), PlateXY(node, 4)); // a second Toast is not new
             Game.Run(0.5f);
@@ -253,7 +247,7 @@ namespace Game.Tests
             Assert.False(systems.isSystemUnlocked("gemBuyFood", null, false));
 
             MergeUntil(node, () => node.mainData.userData.userLevel == 4);
-            CloseWindows();
+            Game.CloseWindows();
             Assert.True(systems.isSystemUnlocked("adBuyFood", null, false)); // level 2
             Assert.True(systems.isSystemUnlocked("gourmet", null, false)); // level 3
             Assert.True(node.shopButton.tipGraph.visible); // a free dish for an ad

@@ -20,15 +20,8 @@ namespace Game.Tests
             node.mainData.addExp(200);
             node.unitMgr.createFoodByReward(6, FoodSource.Compound);
             Game.Run(1);
-            while (SingletonData<PopupManager>.Instance.GetTopWindow() != null)
-                Close();
+            Game.CloseWindows();
             return node;
-        }
-
-        private static void Close()
-        {
-            SingletonData<PopupManager>.Instance.GetTopWindow().MainNode.GetChild("closeButton").onClick.Call();
-            Game.Run(1);
         }
 
         private static ShopNode OpenShop(EducationNode node)
@@ -77,7 +70,7 @@ namespace Game.Tests
             // the first gold buy brings the upgrade offer; declined, the dish is bought as it was
             Dish(shop, 1).buyBtn.onClick.Call();
             Game.Run(1);
-            Close();
+            Game.Close();
             Assert.Equal(1, Plated(1));
             Assert.Equal(78, node.mainData.getTotalGold, 3);
             Assert.NotEqual("$ 22", Dish(shop, 1).buyBtn.title);
@@ -129,7 +122,7 @@ namespace Game.Tests
             offer.mainNode.gemBtn.onClick.Call();
             Game.Run(1);
             Assert.Equal(1, offer.mainNode.status.selectedIndex);
-            Close();
+            Game.Close();
             Assert.Equal(70 - 10, node.mainData.getTotalGem);
             Assert.Equal(78, node.mainData.getTotalGold, 3);
             Assert.Equal(1, Plated(4));
@@ -141,7 +134,7 @@ namespace Game.Tests
             offer = Game.Top<AdUpgradeFoodWindow>();
             offer.mainNode.adBtn.onClick.Call();
             Game.RunUntil(() => offer.mainNode.status.selectedIndex == 1);
-            Close();
+            Game.Close();
             Assert.Equal(2, Plated(4));
             Assert.Equal(0, Plated(1));
             Assert.Equal(70 - 10, node.mainData.getTotalGem);
@@ -168,9 +161,9 @@ namespace Game.Tests
             Assert.Equal(1.1f, node.mainData.multipleGold, 4);
 
             // closing the shop shows the new chef's card, and the chef joins the HUD, whose icon shows it again
-            Close();
+            Game.Close();
             Assert.Equal("Chef Leo", Game.Top<GastronomeWindow>().mainNode.mainNode.titleNode.text);
-            Close();
+            Game.Close();
             Assert.Null(Game.Top<GastronomeWindow>());
             node.gastronomeList.onClickItem.Call(node.gastronomeList.GetChildAt(1));
             Game.Run(1);
@@ -221,7 +214,7 @@ namespace Game.Tests
             Assert.Equal("got", ((CollectIemNode)dish2).status.selectedPage);
             for (int i = 2; i < 7; i++)
                 main.list.onClickItem.Call(main.list.GetChildAt(i));
-            Close();
+            Game.Close();
 
             Assert.Equal(70 + 2 * 4 + 5, node.mainData.getTotalGem);
             Assert.True(DataHandler<CollectDataHandler>.Instance.getClaimFoodReward("food6"));
@@ -251,7 +244,7 @@ namespace Game.Tests
             Game.Top<SimpleAlertWindow>().ConfirmButton.onClick.Call();
             Game.Run(1);
             Assert.Same(store, Game.Top<ShopProductWindow>());
-            Close();
+            Game.Close();
             Assert.True(node.mainData.getTotalGem > 5);
 
             while (node.unitMgr.createFoodByOperate(1, FoodSource.Buy)) { }

@@ -36,12 +36,6 @@ namespace Game.Tests
             return DataHandler<ResourceDataHandler>.Instance.GetCacheData(id).count;
         }
 
-        private static void Close()
-        {
-            SingletonData<PopupManager>.Instance.GetTopWindow().MainNode.GetChild("closeButton").onClick.Call();
-            Game.Run(1f);
-        }
-
         // Two dishes of this id land on plates (as rewards do), and the player drags one onto the other.
         private static void Merge(EducationNode node, int id)
         {
@@ -61,8 +55,7 @@ namespace Game.Tests
         {
             EducationNode node = Game.StartPastTutorial();
             Merge(node, 5);
-            while (SingletonData<PopupManager>.Instance.GetTopWindow() != null)
-                Close();
+            Game.CloseWindows();
             return node;
         }
 
@@ -101,14 +94,14 @@ namespace Game.Tests
         {
             EducationNode node = Game.StartPastTutorial();
             Merge(node, 5);
-            Close();
-            Close();
+            Game.Close();
+            Game.Close();
 
             EventUnlockMainNode window = Game.Top<EventUnlockWindow>().mainNode;
             Assert.Equal("Paris unlocked", window.mainNode.unlockLabel.text);
             Assert.Equal(2, node.mainData.eventDataList[0].status);
             Assert.Equal(ChefStatus.Unlocking, DataHandler<ChefDataHandler>.Instance.chefDatas[4].status);
-            Close();
+            Game.Close();
             Assert.Null(SingletonData<PopupManager>.Instance.GetTopWindow());
             Assert.Equal("Paris", node.worldMapBtn.iconNode.text);
             Assert.Equal(1, node.worldMapBtn.activateStatus.selectedIndex);
@@ -122,7 +115,7 @@ namespace Game.Tests
             EventAlertMainNode card = OpenMap(node);
             Assert.Equal("Paris", card.mainNode.titleLabel.text);
             Assert.Equal("YES", card.mainNode.okStatus.selectedPage);
-            Close();
+            Game.Close();
             EventUI.WorldmapMainNode map = Game.Top<EventWindow>().mainNode;
             Assert.Equal("unlcok", map.cityNodeEvent1.status.selectedPage);
             Assert.Equal("lock", map.cityNodeEvent2.status.selectedPage);
@@ -133,7 +126,7 @@ namespace Game.Tests
             Assert.Equal("Tokyo", card.mainNode.titleLabel.text);
             Assert.Equal("unlock", card.mainNode.okStatus.selectedPage);
             Assert.Equal("10", card.mainNode.unlockNode.foodNode.levelLabel.text);
-            Close();
+            Game.Close();
             map.cityNodeEvent4.onClick.Call();
             Game.Run(2f);
             Assert.Equal("comingsoon", Game.Top<EventAlertWindow>().mainNode.mainNode.okStatus.selectedPage);
@@ -158,7 +151,7 @@ namespace Game.Tests
         public void ACityKeepsItsOwnGoldAndDishesAndTheBackButtonGoesHome()
         {
             EducationNode node = TravelToParis(UnlockParis());
-            Close();
+            Game.Close();
             double mainGold = Resource(1);
 
             node.quickBuyButton.onClick.Call();
@@ -175,7 +168,7 @@ namespace Game.Tests
             Assert.Equal(6, node.unitMgr.foods[0].foodData.id);
             Assert.Equal("$ " + ObjectConvert.toMPString(mainGold), node.userLevelNode.totalGoldLabel.text);
 
-            Close();
+            Game.Close();
             node = TravelToParis(node);
             Assert.Equal(1, node.unitMgr.foods[0].foodData.id);
             Assert.Empty(_exceptions);
@@ -185,11 +178,11 @@ namespace Game.Tests
         public void FinishingTheCityGivesItsRewardsAndChefAndGoesHome()
         {
             EducationNode node = TravelToParis(UnlockParis());
-            Close();
+            Game.Close();
             double gems = Resource(2);
 
             Merge(node, 7);
-            Close();
+            Game.Close();
 
             EventInsertNode window = Game.Top<EventInsertWindow>().mainNode.mainNode;
             Assert.Equal(3, node.mainData.currentEventData.status);
@@ -197,7 +190,7 @@ namespace Game.Tests
             Assert.Equal(ChefStatus.Unlock, DataHandler<ChefDataHandler>.Instance.chefDatas[4].status);
             Assert.Equal(2, window.list.numItems);
             Assert.Equal("Paris reward collected", window.descLabel.text);
-            Close();
+            Game.Close();
             Game.RunUntil(() => Game.Top<GastronomeWindow>() != null);
             Assert.Equal("main", SingletonData<SettingManager>.Instance.currentSceneName);
             Assert.Equal(6, EducationNode.Instance.mainData.currentMaxId);
