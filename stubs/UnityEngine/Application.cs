@@ -44,6 +44,9 @@ namespace UnityEngine
 			if (isQuitting)
 				return;
 			isQuitting = true;
+			// as a phone closes an app: it loses focus and pauses, then quits
+			Engine.Broadcast("OnApplicationFocus", false);
+			Engine.Broadcast("OnApplicationPause", true);
 			Engine.Broadcast("OnApplicationQuit");
 			PlayerPrefs.Save();
 		}

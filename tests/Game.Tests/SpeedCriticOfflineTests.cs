@@ -1,4 +1,5 @@
 using System.Linq;
+using CommonUI;
 using EducationUI;
 using FairyGUI;
 using GastronomeInfoUI;
@@ -134,6 +135,38 @@ namespace Game.Tests
             });
         }
 
+        // A dish bought and sent round the table: the restaurant earns while away. Returns its output per second.
+        private static double SendADishRound(EducationNode node)
+        {
+            node.quickBuyButton.onClick.Call();
+            Game.Run(1f);
+            Food dish = node.unitMgr.foods[0];
+            dish.node.onDragStart.Call();
+            GGraph start = node.tableNode.checkCircleGraph;
+            dish.node.xy = start.parent.TransformPoint(start.xy + start.size / 2, dish.node.parent);
+            dish.node.onDragEnd.Call();
+            Game.Run(1f);
+            return node.mainData.getAllFoodOutput();
+        }
+
+        [Fact]
+        public void TheTimeAfterLeavingThroughTheExitPromptIsPaidAtTheNextStart()
+        {
+            Play(() =>
+            {
+                EducationNode node = Game.StartPastTutorial();
+                double output = SendADishRound(node);
+                Input.PressKey(KeyCode.Escape);
+                Game.Run(1f);
+                Game.Top<SimpleAlertWindow>().ConfirmButton.onClick.Call();
+                NTPManger.Instance.ServerTime = NTPManger.Instance.time + 3600; // started again an hour later
+
+                Game.Start(Application.persistentDataPath);
+                Game.RunUntil(() => Game.Top<OfflineRewardWindow>() != null);
+                Assert.InRange(DataHandler<OfflineDataHandler>.Instance.offlineAddGold, 3600 * output, 3602 * output);
+            });
+        }
+
         // The player leaves the game and comes back: the saved last-offline time is moved back instead of waiting.
         private static OfflineRewardMainNode Away(int seconds)
         {
@@ -153,15 +186,7 @@ namespace Game.Tests
             {
                 EducationNode node = Game.StartPastTutorial();
                 EducationData data = node.mainData;
-                node.quickBuyButton.onClick.Call();
-                Game.Run(1f);
-                Food dish = node.unitMgr.foods[0];      // sent round the table: the restaurant earns while away
-                dish.node.onDragStart.Call();
-                GGraph start = node.tableNode.checkCircleGraph;
-                dish.node.xy = start.parent.TransformPoint(start.xy + start.size / 2, dish.node.parent);
-                dish.node.onDragEnd.Call();
-                Game.Run(1f);
-                double output = data.getAllFoodOutput();
+                double output = SendADishRound(node);
 
                 OfflineRewardMainNode window = Away(3600);
                 double earned = DataHandler<OfflineDataHandler>.Instance.offlineAddGold;
