@@ -62,6 +62,20 @@ namespace Game.Tests
             return EducationNode.Instance;
         }
 
+        // A dish bought and sent round the table, so that the restaurant earns. Returns its output per second.
+        public static double SendADishRound(EducationNode node)
+        {
+            node.quickBuyButton.onClick.Call();
+            Run(1f);
+            Food dish = node.unitMgr.foods[0];
+            dish.node.onDragStart.Call();
+            GGraph start = node.tableNode.checkCircleGraph;
+            dish.node.xy = start.parent.TransformPoint(start.xy + start.size / 2, dish.node.parent);
+            dish.node.onDragEnd.Call();
+            Run(1f);
+            return node.mainData.getAllFoodOutput();
+        }
+
         public static void Run(float seconds)
         {
             Engine.Run(seconds, Program.FrameTime);

@@ -121,14 +121,7 @@ namespace Game.Tests
             Assert.Equal(43200, reminder.triggerInSeconds);
             Assert.Equal(43200, reminder.intervalSeconds);
 
-            node.quickBuyButton.onClick.Call();
-            Game.Run(1f);
-            Food dish = node.unitMgr.foods[0];
-            dish.node.onDragStart.Call();
-            Rect start = node.tableNode.checkCircleGraph.getArea();
-            dish.node.xy = node.tableNode.TransformPoint(new Vector2(start.x + start.width / 2, start.y + start.height / 2), dish.node.parent);
-            dish.node.onDragEnd.Call();
-            Game.Run(1f);
+            Game.SendADishRound(node);
             int cancelled = notifications.cancelled.Count;
             Engine.Broadcast("OnApplicationFocus", false);
 

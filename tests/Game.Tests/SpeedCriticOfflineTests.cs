@@ -135,27 +135,13 @@ namespace Game.Tests
             });
         }
 
-        // A dish bought and sent round the table: the restaurant earns while away. Returns its output per second.
-        private static double SendADishRound(EducationNode node)
-        {
-            node.quickBuyButton.onClick.Call();
-            Game.Run(1f);
-            Food dish = node.unitMgr.foods[0];
-            dish.node.onDragStart.Call();
-            GGraph start = node.tableNode.checkCircleGraph;
-            dish.node.xy = start.parent.TransformPoint(start.xy + start.size / 2, dish.node.parent);
-            dish.node.onDragEnd.Call();
-            Game.Run(1f);
-            return node.mainData.getAllFoodOutput();
-        }
-
         [Fact]
         public void TheTimeAfterLeavingThroughTheExitPromptIsPaidAtTheNextStart()
         {
             Play(() =>
             {
                 EducationNode node = Game.StartPastTutorial();
-                double output = SendADishRound(node);
+                double output = Game.SendADishRound(node);
                 Input.PressKey(KeyCode.Escape);
                 Game.Run(1f);
                 Game.Top<SimpleAlertWindow>().ConfirmButton.onClick.Call();
@@ -186,7 +172,7 @@ namespace Game.Tests
             {
                 EducationNode node = Game.StartPastTutorial();
                 EducationData data = node.mainData;
-                double output = SendADishRound(node);
+                double output = Game.SendADishRound(node);
 
                 OfflineRewardMainNode window = Away(3600);
                 double earned = DataHandler<OfflineDataHandler>.Instance.offlineAddGold;
