@@ -194,6 +194,10 @@ public class EducationData {
 		{
 			unlockSystemEvent(data);
 		}
+		else if (module == "gourmet")
+		{
+			startGourmet();
+		}
 	}
 	
 	

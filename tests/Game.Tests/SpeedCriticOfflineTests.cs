@@ -105,8 +105,10 @@ namespace Game.Tests
         {
             Play(() =>
             {
-                Game.StartPastTutorial().mainData.addExp(24);   // level 3 unlocks the critics, from the next start
-                EducationNode node = Game.Start(Application.persistentDataPath);
+                EducationNode node = Game.StartPastTutorial();
+                node.mainData.addExp(24);   // level 3 unlocks the critics
+                Game.Run(1f);
+                Game.CloseWindows();        // the level-up window
 
                 // the first, left alone after the tap: its red button counts down its stay, then leaves
                 TapNextCritic(node);
