@@ -3,7 +3,7 @@ using UnityEngine;
 
 // Build and environment settings. The game's servers are on this machine unless the setting GAME_SERVER_URL (an
 // environment variable, default http://127.0.0.1:8080/) points elsewhere; GAME_ENV names the environment
-// ("production", the default, hides the test tools and the verbose logs).
+// ("production", the default, hides the test tools, the frame-time overlay and the verbose logs).
 public static class CommonConfig
 {
     public static string ServerUrl;
@@ -20,7 +20,7 @@ public static class CommonConfig
     public static string MobileRegionJson;
 
     public static bool DataHandlerCanUseTimer = true;
-    public static bool canShowFPS = false;
+    public static bool canShowFPS = !IsProduction();
     public static bool canSkipGuide = !IsProduction();
     public static bool supportTestTool = !IsProduction();
 

@@ -128,17 +128,28 @@ namespace Game.Tests
             Assert.Equal("$ 100", EducationNode.Instance.userLevelNode.totalGoldLabel.text);
         }
 
+        // The frame-time overlay follows the build's environment: none in production (the default), a label each
+        // frame in a dev build.
         [Fact]
-        public void FpsOverlayShowsTheFrameTimeWhenAllowed()
+        public void FpsOverlayShowsTheFrameTimeInADevBuildOnly()
         {
             Game.StartPastTutorial();
             GUI.drawn.Clear();
             Game.Run(1f);
             Assert.Empty(GUI.drawn);
 
-            CommonConfig.canShowFPS = true;
+            // the setting as a dev start reads it: the game's assembly loaded afresh with GAME_ENV=dev
+            string env = System.Environment.GetEnvironmentVariable("GAME_ENV");
+            System.Environment.SetEnvironmentVariable("GAME_ENV", "dev");
+            System.Reflection.Assembly dev = new System.Runtime.Loader.AssemblyLoadContext("dev", true)
+                .LoadFromAssemblyPath(typeof(CommonConfig).Assembly.Location);
+            CommonConfig.canShowFPS = (bool)dev.GetType("CommonConfig").GetField("canShowFPS").GetValue(null);
+            System.Environment.SetEnvironmentVariable("GAME_ENV", env);
             Game.Run(3f);
+            GUI.drawn.Clear();
+            Game.Run(1f);
             CommonConfig.canShowFPS = false;
+            Assert.Equal(30, GUI.drawn.Count(text => text.EndsWith("fps)")));
             Assert.Equal("33.3 ms (30 fps)", GUI.drawn.Last());
         }
     }
