@@ -78,16 +78,19 @@ public class AdUpgradeFoodWindow: PopupWindow<AdUpgradeFoodMainNode>
             EducationNode.Instance.shopProductEvent();
             return;
         }
-        EducationNode.Instance.mainData.costGem(DataHandler<AdsDataHandler>.Instance.UpgradeCostKeyCount.Count); 
         ServerErrorCode errorCode = EducationNode.Instance.UpgradeBuyFood(_buyFoodId, _upgradeId);
-        _isPlayAd = true;
         EducationNode.Instance.ShowNoticeInformationNode(errorCode);
+        if (errorCode != ServerErrorCode.SUCCESS)
+        {
+            return;
+        }
+        EducationNode.Instance.mainData.costGem(DataHandler<AdsDataHandler>.Instance.UpgradeCostKeyCount.Count); 
+        _isPlayAd = true;
         _mainNode.status.selectedIndex = 1;
     }
 
     private void adBtnEvent()
     {
-        _isPlayAd = true;
         SingletonData<RewardAdsManager>.Instance.ShowVideoAd();
     }
 
@@ -96,10 +99,11 @@ public class AdUpgradeFoodWindow: PopupWindow<AdUpgradeFoodMainNode>
         bool result = ObjectConvert.toBool(msg.UserInfo);
         if (result)
         {
+            _isPlayAd = true;
             ServerErrorCode errorCode = EducationNode.Instance.UpgradeBuyFood(_buyFoodId, _upgradeId);
             EducationNode.Instance.ShowNoticeInformationNode(errorCode);
+            _mainNode.status.selectedIndex = 1;
         }
-        _mainNode.status.selectedIndex = 1;
     }
     
     private void ReloadAdsBtnStatus(NotificationMessage msg = null)

@@ -53,7 +53,7 @@ public class EventAlertWindow : PopupWindow<EventAlertMainNode> {
 		GObject tmpNode = _targetNode;
 		Vector2 position = tmpNode.parent.TransformPoint(tmpNode.xy, _mainNode);
 		if (tmpNode.pivotAsAnchor == false) {
-			position += tmpNode.size * tmpNode.pivotX;
+			position += new Vector2(tmpNode.width * tmpNode.pivotX, tmpNode.height * tmpNode.pivotY);
 		}
 
 		Vector2 oldPosition = _mainNode.cityIconNode.xy;
@@ -92,7 +92,7 @@ public class EventAlertWindow : PopupWindow<EventAlertMainNode> {
 
 		Vector2 position = tmpNode.parent.TransformPoint(tmpNode.xy, _mainNode);
 		if (tmpNode.pivotAsAnchor == false) {
-			position += tmpNode.size * tmpNode.pivotX;
+			position += new Vector2(tmpNode.width * tmpNode.pivotX, tmpNode.height * tmpNode.pivotY);
 		}
 
 

@@ -54,7 +54,7 @@ public class EventUnlockWindow : PopupWindow<EventUnlockMainNode> {
 		GObject tmpNode = _targetNode;
 		Vector2 position = tmpNode.parent.TransformPoint(tmpNode.xy, _mainNode);
 		if (tmpNode.pivotAsAnchor == false) {
-			position += tmpNode.size * tmpNode.pivotX;
+			position += new Vector2(tmpNode.width * tmpNode.pivotX, tmpNode.height * tmpNode.pivotY);
 		}
 
 		Vector2 oldPosition = _mainNode.iconNode.xy;
@@ -88,7 +88,7 @@ public class EventUnlockWindow : PopupWindow<EventUnlockMainNode> {
 
 		Vector2 position = tmpNode.parent.TransformPoint(tmpNode.xy, _mainNode);
 		if (tmpNode.pivotAsAnchor == false) {
-			position += tmpNode.size * tmpNode.pivotX;
+			position += new Vector2(tmpNode.width * tmpNode.pivotX, tmpNode.height * tmpNode.pivotY);
 		}
 
 

@@ -103,6 +103,7 @@ public class FacebookWindow : PopupWindow<FacebookUI.FacebookMainNode>
         DataHandler<FacebookAdditionDataHandler>.Instance.ChangeAdditionEvent -= MyFriendsUpdateStatus;
 
         NotificationCenter.Default.RemoveRegister (UserAvatarNotification.UpdateAvatarCompleteNotification, this);
+        ClearUserAvatarData();
 
 		_uiSource.RemovePackage ();
 		base.Dispose ();

@@ -74,7 +74,7 @@ public class GastronomeWindow : PopupWindow<GastronomeInfoUI.GastronomeMainNode>
         var point = targetMode.parent.TransformPoint(targetMode.xy, _mainNode);
         if (!targetMode.pivotAsAnchor)
         {
-            point += targetMode.size * targetMode.pivotX;
+            point += new Vector2(targetMode.width * targetMode.pivotX, targetMode.height * targetMode.pivotY);
         }
         var toPoint = _iconNode.xy;
         _iconNode.xy = point;
@@ -110,7 +110,7 @@ public class GastronomeWindow : PopupWindow<GastronomeInfoUI.GastronomeMainNode>
         var toPoint = targetMode.parent.TransformPoint(targetMode.xy, _mainNode);
         if (!targetMode.pivotAsAnchor)
         {
-            toPoint += targetMode.size * targetMode.pivotX;
+            toPoint += new Vector2(targetMode.width * targetMode.pivotX, targetMode.height * targetMode.pivotY);
         }
 
         _iconNode.TweenScale(new Vector2(scaleFacter, scaleFacter), 0.23333333f).SetEase(EaseType.QuartOut);

@@ -272,7 +272,8 @@ public sealed class GuideConfig : pb::IMessage<GuideConfig>
 		foreach(var item in Trigger.Condition.List)
 		{
 			GuideTrigger guideTrigger = GuideObjectFactory.NewGuideTrigger(item , this);
-			ConditionList.Add(guideTrigger);		
+			if(guideTrigger != null)
+				ConditionList.Add(guideTrigger);		
 		}
 	}
 
@@ -358,7 +359,8 @@ public sealed class GuideConfig : pb::IMessage<GuideConfig>
 		foreach(var item in Step)
 		{
 			GuideStep guideStep = GuideObjectFactory.NewGuideStep(item , this);
-			StepList.Add(guideStep);
+			if(guideStep != null)
+				StepList.Add(guideStep);
 		}
 	}
 	public void GetGuideCurrentStep()

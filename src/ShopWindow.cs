@@ -188,7 +188,8 @@ public class ShopWindow : PopupWindow<ShopMainNode>
 
     private void onUnlockChefEvent()
     {
-        this.reloadChefList();
+        if (this._type == ShopMenuType.Chef)
+            this.reloadChefList();
     }
 
     public override void CloseBtnEvent()

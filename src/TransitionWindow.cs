@@ -112,7 +112,7 @@ public class TransitionWindow : PopupWindow<TransitionUI.TransitionNode>
     {
         this._mainNode.bg.alpha = 1;
         var sequence = this.CreateSequence(true);
-        sequence.Append(this._mainNode.bg.DoTweenFade(1, 0.1f, true)).AppendCallback(() =>
+        sequence.Append(this._mainNode.bg.DoTweenFade(0, 0.1f, true)).AppendCallback(() =>
         {
             this.CloseAndDispose();
         });

@@ -23,7 +23,8 @@ public class UnitAnimeObject
 
     public UnitAnimeObject(Dictionary<string, object> parameters)
     {
-        this.animateName = ObjectConvert.toString(parameters["animateName"], null).Replace("%@", "{0}");
+        this.animateName = DictionaryConvert.stringValue(parameters, "animateName");
+        if (this.animateName != null) this.animateName = this.animateName.Replace("%@", "{0}");
         this.loop = ObjectConvert.toBool(parameters["loop"]);
         this.setupPose = DictionaryConvert.boolValue(parameters, "setupPose");
         this.spliceAnimate = DictionaryConvert.boolValue(parameters, "spliceAnimate");

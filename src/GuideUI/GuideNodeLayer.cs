@@ -301,7 +301,7 @@ namespace GuideUI
         public Vector2 GetTargetXY(GObject targetObj)
         {
             Vector2 targetXY = Vector2.zero;
-            if (this.guideGesture.gesturesType == GesturesType.Top)
+            if (this.guideGesture.gesturesType != GesturesType.Down)
             {
                 float positionX = targetObj.width * 0.5f;
                 float positionY = targetObj.height * 0.5f;

@@ -91,6 +91,8 @@ namespace Game.Tests
             Assert.False(node.tableNode.shopBtn.visible || node.worldMapBtn.visible);
             Says("Welcome, chef! This restaurant is yours now.");
             Says("Let's cook our first dishes!");
+            // a hand that comes from the left (the layer's default) points at the control too
+            ((NPCGuideStep)Current.GuideConfig.GuideCurrentStep).SetGestures(node.quickBuyButton, node.quickBuyButton, node.tableNode.quickBuyGuideNode, "left");
             Click(At(node.quickBuyButton));
             Click(At(node.quickBuyButton));
             Unit[] foods = node.unitMgr.foods;
@@ -125,6 +127,12 @@ namespace Game.Tests
             Assert.Null(Current);
             Assert.False(Layer.visible);
             Assert.True(node.tableNode.shopBtn.visible);
+
+            // a trigger or step that guide data names and the game lacks (or that is of the other kind) is logged and left out
+            GuideConfig speedUp = DataHandler<GuideDataHandler>.Instance.GetGuideInstanceData(3).GuideConfig;
+            Assert.Null(GuideObjectFactory.NewGuideTrigger("NoSuchTrigger", speedUp));
+            Assert.Null(GuideObjectFactory.NewGuideTrigger("NPCDialogueStep", speedUp));
+            Assert.Null(GuideObjectFactory.NewGuideStep(new GuideStepConfig { InstanceName = "NoSuchStep" }, speedUp));
         }
 
         [Fact]

@@ -82,6 +82,10 @@ namespace Game.Tests
             Assert.Equal(2, Plated(1));
             Assert.Equal(1, Plated(4));
             Assert.Equal(70 - 13, node.mainData.getTotalGem);
+
+            // a chef that a reward unlocks meanwhile leaves the dish list as it is
+            node.mainData.unlockChef(DataHandler<ChefDataHandler>.Instance.chefDatas[1]);
+            Assert.Equal(node.mainData.maxId, shop.list.numItems);
         }
 
         [Fact]
@@ -138,7 +142,32 @@ namespace Game.Tests
             Assert.Equal(2, Plated(4));
             Assert.Equal(0, Plated(1));
             Assert.Equal(70 - 10, node.mainData.getTotalGem);
-            Later(-600);
+
+            // an ad closed before its end gives nothing and keeps the offer; declined, the dish is bought as it was
+            Later(600);
+            Dish(shop, 1).buyBtn.onClick.Call();
+            Game.Run(1);
+            offer = Game.Top<AdUpgradeFoodWindow>();
+            Fyber.AdUnit.closeNextEarly = true;
+            offer.mainNode.adBtn.onClick.Call();
+            Game.Run(1);
+            Assert.Equal(0, offer.mainNode.status.selectedIndex);
+            Game.Close();
+            Assert.Equal(2, Plated(4));
+            Assert.Equal(1, Plated(1));
+
+            // gems take no upgrade that fails (every plate full meanwhile), and are not spent
+            Later(600);
+            Dish(shop, 1).buyBtn.onClick.Call();
+            Game.Run(1);
+            offer = Game.Top<AdUpgradeFoodWindow>();
+            while (node.unitMgr.createFoodByOperate(2, 2)) { }
+            offer.mainNode.gemBtn.onClick.Call();
+            Game.Run(1);
+            Assert.Equal(0, offer.mainNode.status.selectedIndex);
+            Assert.Equal(70 - 10, node.mainData.getTotalGem);
+            Assert.Equal(2, Plated(4));
+            Later(-1800);
         }
 
         [Fact]
