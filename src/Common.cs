@@ -344,7 +344,7 @@ public sealed class Common
     {
         string fullPath = null;
         string text = null;
-        fullPath = "jar:file://" + Application.dataPath + "/!assets/" + relativeURL;
+        fullPath = Application.streamingAssetsPath + "/" + relativeURL;
 
 
         if (fullPath != null)

@@ -16,7 +16,7 @@ public static class CommonConfig
     public static string SupportEmail = "support@localhost";
 
     public static string Device = "ANDROID";
-    public static int TimeZone;
+    public static float TimeZone;
     public static string MobileRegionJson;
 
     public static bool DataHandlerCanUseTimer = true;

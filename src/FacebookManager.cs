@@ -840,6 +840,14 @@ public class FacebookManager : DataHandler<FacebookManager>
             }
             _requestingData = null;
         }
+        else
+        {
+            _requestingData = null;
+            if (AppRequestResultEvent != null)
+            {
+                AppRequestResultEvent(null);
+            }
+        }
 
     }
     #endregion

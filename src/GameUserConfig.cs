@@ -12,7 +12,7 @@ public class GameUserConfig {
         }
         Config = config;
 
-        var levelsConfig = DictionaryConvert.dictionaryValue(Config, "levels", (Dictionary<string, object>)null);
+        var levelsConfig = DictionaryConvert.dictionaryValue(Config, "levels", new Dictionary<string, object>());
         DictionaryConvert.addEntriesFromDictionary(LevelsConfig, levelsConfig);
 
         MaxUserLevel = 0;

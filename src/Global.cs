@@ -213,7 +213,7 @@ public class Global
 		{
 		   var timeOffset = timeZoneObject.Call<int>("getRawOffset");
 		   Debug.Log("current timeOffset = " + timeOffset);
-		   CommonConfig.TimeZone = timeOffset / (1000 * 60 * 60);
+		   CommonConfig.TimeZone = timeOffset / (1000f * 60 * 60);
 		   var timeZoneID = timeZoneObject.Call<string>("getDisplayName");
 		   Debug.Log("current getDisplayName " + timeZoneID);
 	   }
@@ -419,6 +419,10 @@ public class Global
 
 		try
 		{
+			if (File.Exists(path))
+			{
+				File.Delete(path);
+			}
 			File.Move(platformPath, path);
 		}
 		catch (Exception error)

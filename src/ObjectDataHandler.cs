@@ -106,7 +106,7 @@ public sealed class ObjectDataHandler : ConfigHandler<ObjectDataHandler>
 		double count = GetLackCount(item);
 		if (count > 0)
 		{
-			if (config.Type == ObjectTypeResource)
+			if (config.Type == ObjectTypeResource && config.Fid == 1)
 			{
 				result = ServerErrorCode.GOLD_NOT_ENOUGH;
 			}

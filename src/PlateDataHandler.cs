@@ -54,7 +54,17 @@ sealed class PlateDataHandler : DataHandler<PlateDataHandler>
 
                 PlateData plateData = new PlateData();
                 plateData.ReloadData(ObjectConvert.toDictionary(obj));
-                plateDatas[plateData.id - 1] = plateData;
+                if (plateData.id <= plateDatas.Length)
+                {
+                    plateDatas[plateData.id - 1] = plateData;
+                }
+            }
+            for (int id = 0; id < plateDatas.Length; id++)
+            {
+                if (plateDatas[id] == null)
+                {
+                    plateDatas[id] = new PlateData(id + 1, PlateStatus.Lock, 0);
+                }
             }
         }
         onLoadCountConfig();

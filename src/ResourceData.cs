@@ -58,7 +58,7 @@ public class ResourceData : IObjectCount, IReloadData, IObject
 
         DictionaryConvert.addEntriesFromDictionary<string, object>(_data, data);
         Id = DictionaryConvert.intValue(_data, "id");
-        Count = DictionaryConvert.longValue(_data, "count");
+        Count = ObjectConvert.toDouble(DictionaryConvert.objectValue(_data, "count"));
         FullTime = DictionaryConvert.intValue(_data, "fullTime");
         Config = DataHandler<ResourceDataHandler>.Instance.GetCacheConfig(Id);
     }

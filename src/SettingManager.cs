@@ -171,7 +171,7 @@ public sealed class SettingManager : SingletonData<SettingManager>
                 }
                 else
                 {
-                    SimpleAlertWindow window = new SimpleAlertWindow(title, content, null);
+                    SimpleAlertWindow window = new SimpleAlertWindow(title, content, okEvent);
                     SingletonData<PopupManager>.Instance.ShowWindow(window);
                 }
             }
@@ -265,6 +265,7 @@ public sealed class SettingManager : SingletonData<SettingManager>
     }
 
     public void CleanCacheData() {
+        _sceneName = null;
         _reloadSceneCount = 0;
         currentSceneName = "main";
     }

@@ -49,7 +49,7 @@ public class ShopProductConfig {
 
 	public ObjectKeyCount RewardKeyCount{
 		get{
-			return ConfigHandler<RewardDataHandler>.Instance.GetFirstReward (RewardId);
+			return ConfigHandler<RewardDataHandler>.Instance.GetFirstReward (LevelRewardId);
 		}
 	}
 

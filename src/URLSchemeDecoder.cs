@@ -27,7 +27,7 @@ public class URLSchemeDecoder
             {
                 foreach (string parmStr in parms)
                 {
-                    string[] parm = parmStr.Split(new char[] { '=' });
+                    string[] parm = parmStr.Split(new char[] { '=' }, 2);
                     if (parm.Length < 2)
                         continue;
                     parameters[parm[0]] = parm[1];

@@ -383,7 +383,11 @@ public class UnlockSystemDataHandler : DataHandler<UnlockSystemDataHandler>
     {
         foreach (var systemData in _unlockSystemDatas)
         {
-            UnlockSystemConfig config = _unlockSystemConfigs[systemData.Key];
+            UnlockSystemConfig config = GetUnlockSystemConfig(systemData.Key);
+            if (config == null)
+            {
+                continue;
+            }
             _userData[systemData.Key] = systemData.Value.toObject(config.Type);
         }
 

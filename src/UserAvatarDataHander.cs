@@ -423,7 +423,7 @@ public class UserAvatarDataHander : ConfigHandler<UserAvatarDataHander>
 
     public void RemoveUserAvatarTexture(string userId, string avatarId)
     {
-        string token = string.Format("{0}{1}{2}", userId, avatarId);
+        string token = string.Format("{0}{1}", userId, avatarId);
 
         //移除掉
         List<UserAvatarData> userAvatarDatas = _userAvatarDatas.FindAll(x => x.Token == token);
@@ -438,7 +438,7 @@ public class UserAvatarDataHander : ConfigHandler<UserAvatarDataHander>
 
     public void RemovePlatformAvatarTexture(string platformKey, string platformId)
     {
-        string token = string.Format("{0}{1}{2}", platformKey, platformId);
+        string token = string.Format("{0}{1}", platformKey, platformId);
 
         //移除掉
         List<UserAvatarData> userAvatarDatas = _userAvatarDatas.FindAll(x => x.Token == token);

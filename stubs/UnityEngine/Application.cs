@@ -24,6 +24,7 @@ namespace UnityEngine
 		}
 
 		public static string dataPath { get { return AppContext.BaseDirectory; } }
+		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 		public static string version { get; set; } = "1.0.0";
 		public static string identifier { get; set; } = "com.game.restaurant";
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;

@@ -238,7 +238,15 @@ namespace Game.Tests
         [Fact]
         public void LevelsAddPlatesAndWaitersAndSystemsUnlockByLevelAndByDish()
         {
-            EducationNode node = Game.StartPastTutorial();
+            // the save of an older version: with a system this one no longer has, and 3 plates fewer than it has now
+            Game.StartPastTutorial();
+            DataHandler<UnlockSystemDataHandler>.Instance.SetUserData("oldSystem", true);
+            PlateDataHandler saved = DataHandler<PlateDataHandler>.Instance;
+            saved.SaveCacheData();
+            ((System.Collections.Generic.List<object>)saved.userData["list"]).RemoveRange(12, 3);
+            saved.SaveUserData();
+            EducationNode node = Game.Start(Application.persistentDataPath);
+            Assert.Equal(15, node.unitMgr.plates.Length);
             node.mainData.addGold(10000);
             var systems = DataHandler<UnlockSystemDataHandler>.Instance;
 
