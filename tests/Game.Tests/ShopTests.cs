@@ -36,6 +36,14 @@ namespace Game.Tests
             return (FoodCellNode)shop.list.GetChildAt(id - 1);
         }
 
+        // dish 1 bought for gold, which brings the upgrade offer
+        private static AdUpgradeFoodWindow Offer(ShopNode shop)
+        {
+            Dish(shop, 1).buyBtn.onClick.Call();
+            Game.Run(1);
+            return Game.Top<AdUpgradeFoodWindow>();
+        }
+
         // dishes of this id on the plates, less those the kitchen made by itself meanwhile
         private static int Plated(int id)
         {
@@ -117,9 +125,7 @@ namespace Game.Tests
         {
             EducationNode node = Player();
             ShopNode shop = OpenShop(node);
-            Dish(shop, 1).buyBtn.onClick.Call();
-            Game.Run(1);
-            AdUpgradeFoodWindow offer = Game.Top<AdUpgradeFoodWindow>();
+            AdUpgradeFoodWindow offer = Offer(shop);
             Assert.Equal("Fried Egg", offer.mainNode.foodNameLabel.text);
             Assert.Equal("Salad", offer.mainNode.upgradeFoodNameLabel.text);
 
@@ -133,9 +139,7 @@ namespace Game.Tests
             Assert.Equal(0, Plated(1));
 
             Later(600);
-            Dish(shop, 1).buyBtn.onClick.Call();
-            Game.Run(1);
-            offer = Game.Top<AdUpgradeFoodWindow>();
+            offer = Offer(shop);
             offer.mainNode.adBtn.onClick.Call();
             Game.RunUntil(() => offer.mainNode.status.selectedIndex == 1);
             Game.Close();
@@ -145,9 +149,7 @@ namespace Game.Tests
 
             // an ad closed before its end gives nothing and keeps the offer; declined, the dish is bought as it was
             Later(600);
-            Dish(shop, 1).buyBtn.onClick.Call();
-            Game.Run(1);
-            offer = Game.Top<AdUpgradeFoodWindow>();
+            offer = Offer(shop);
             Fyber.AdUnit.closeNextEarly = true;
             offer.mainNode.adBtn.onClick.Call();
             Game.Run(1);
@@ -158,9 +160,7 @@ namespace Game.Tests
 
             // gems take no upgrade that fails (every plate full meanwhile), and are not spent
             Later(600);
-            Dish(shop, 1).buyBtn.onClick.Call();
-            Game.Run(1);
-            offer = Game.Top<AdUpgradeFoodWindow>();
+            offer = Offer(shop);
             while (node.unitMgr.createFoodByOperate(2, 2)) { }
             offer.mainNode.gemBtn.onClick.Call();
             Game.Run(1);
