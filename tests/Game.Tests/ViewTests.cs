@@ -49,7 +49,7 @@ namespace Game.Tests
 
             Dictionary<string, List<string>> bound = BoundFields();
             var components = game.GetTypes().Where(t => typeof(GComponent).IsAssignableFrom(t) && t.GetField("URL") != null
-                // those that start their game logic when made need the running game: the job tests make them
+                // those that start their game logic when made need the running game: the tests that start it make them
                 && t.GetMethod("ConstructFromResource").DeclaringType != t).ToList();
             Assert.True(components.Count > 120, components.Count.ToString());
             foreach (Type type in components)
