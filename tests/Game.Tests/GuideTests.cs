@@ -68,7 +68,7 @@ namespace Game.Tests
         // The resting dishes of this id.
         private static Food[] Dishes(EducationNode node, int id)
         {
-            return node.unitMgr.foods.Cast<Food>().Where(f => f.foodData.id == id && f.foodStatus == 2).ToArray();
+            return node.unitMgr.foods.Where(f => f.foodData.id == id && f.foodStatus == 2).ToArray();
         }
 
         // A reward's dishes (the dishes 1 binned first to make room), tapped to end their preparation.
@@ -79,7 +79,7 @@ namespace Game.Tests
             foreach (int id in ids)
                 node.unitMgr.createFoodByReward(id);
             Game.Run(0.5f);
-            foreach (Unit f in node.unitMgr.foods.Where(f => ((Food)f).foodStatus == 1).ToArray())
+            foreach (Unit f in node.unitMgr.foods.Where(f => f.foodStatus == 1).ToArray())
                 Click(f.node);
         }
 
@@ -99,7 +99,7 @@ namespace Game.Tests
             Assert.Equal(2, foods.Length);
             Drag(At(foods[1].node), foods[0].node.xy);
             Click(At(((MergeFoodUI.MergeFoodMainNode)Window("MergeFoodMainNode").MainNode).closeButton));
-            Food dish = (Food)node.unitMgr.foods.Single();
+            Food dish = node.unitMgr.foods.Single();
             Assert.Equal(2, dish.foodData.id);
             Drag(At(dish.node), Kitchen(node));
             Assert.Equal(3, dish.foodStatus);
@@ -119,7 +119,7 @@ namespace Game.Tests
             Assert.False(Layer.visible);
             Assert.Equal(GlobalControlType.User, Global.Instance.controlType);
             Assert.True(node.tableNode.shopBtn.visible && node.worldMapBtn.visible);
-            Assert.Equal(new[] { 2, 2 }, node.unitMgr.foods.Select(f => ((Food)f).foodData.id));
+            Assert.Equal(new[] { 2, 2 }, node.unitMgr.foods.Select(f => f.foodData.id));
 
             node = Game.Start(Application.persistentDataPath);
 

@@ -208,7 +208,7 @@ namespace Game.Tests
             Player();
             EducationNode node = Game.Start(UnityEngine.Application.persistentDataPath);
             Game.Run(61);
-            Gourmet critic = node.unitMgr.plates.Cast<Plate>().Select(p => p.gourmet).First(g => g != null);
+            Gourmet critic = node.unitMgr.plates.Select(p => p.gourmet).First(g => g != null);
 
             critic.node.onTouchBegin.Call();
             Game.Run(1);

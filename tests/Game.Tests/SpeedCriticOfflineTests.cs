@@ -91,9 +91,9 @@ namespace Game.Tests
                 }
                 Engine.Run(0.5f, 0.5f);
             }
-            Assert.DoesNotContain(node.unitMgr.plates, p => ((Plate)p).gourmet != null);
+            Assert.DoesNotContain(node.unitMgr.plates, p => p.gourmet != null);
             Engine.Run(6, 0.5f);
-            node.unitMgr.plates.Select(p => ((Plate)p).gourmet).Single(g => g != null).node.onTouchBegin.Call();
+            node.unitMgr.plates.Select(p => p.gourmet).Single(g => g != null).node.onTouchBegin.Call();
             Game.Run(1f);
             GastronomeNode card = ((GastronomeMainNode)Game.Top<GastronomeWindow>().contentPane).mainNode;
             Assert.Equal("gourmet", card.status.selectedPage);
