@@ -182,7 +182,7 @@ namespace Game.Tests
             Click(At(shop.mainNode.epocureTapBtn));
             Game.Run(0.5f);
             Click(At(shop.mainNode.getChefCellNode().gemBtn));
-            Assert.Contains(node.mainData.getChefDatas(), c => c.status == 3);
+            Assert.Contains(node.mainData.getChefDatas(), c => c.status == ChefStatus.Unlock);
             Click(At(shop.closeButton));
             Game.Run(1);
             GastronomeInfoUI.GastronomeMainNode chef = (GastronomeInfoUI.GastronomeMainNode)Window("GastronomeMainNode").MainNode;

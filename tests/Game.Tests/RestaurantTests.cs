@@ -106,7 +106,7 @@ namespace Game.Tests
 
             Game.Run(10);
             Food made = On(node, 1);
-            Assert.Equal(3, made.foodData.source);
+            Assert.Equal(FoodSource.Produce, made.foodData.source);
             Assert.Equal(1, made.foodStatus); // covered until tapped
             made.node.onClick.Call();
             Game.Run(1);

@@ -161,7 +161,7 @@ namespace Game.Tests
             // gems take no upgrade that fails (every plate full meanwhile), and are not spent
             Later(600);
             offer = Offer(shop);
-            while (node.unitMgr.createFoodByOperate(2, 2)) { }
+            while (node.unitMgr.createFoodByOperate(2, FoodSource.Buy)) { }
             offer.mainNode.gemBtn.onClick.Call();
             Game.Run(1);
             Assert.Equal(0, offer.mainNode.status.selectedIndex);

@@ -133,7 +133,7 @@ namespace Game.Tests
                 banner = Interstitial();
                 Assert.Equal("goldPlate", banner.status.selectedPage);
                 Assert.Equal("x2", banner.goldPlateNode.countLabel.text);
-                Assert.Equal(2, DataHandler<FoodDataHandler>.Instance.foodDatas.Values.Count(f => f.source == 4));
+                Assert.Equal(2, DataHandler<FoodDataHandler>.Instance.foodDatas.Values.Count(f => f.source == FoodSource.Reward));
             });
         }
 

@@ -99,7 +99,7 @@ namespace Game.Tests
 
             EventUnlockMainNode window = Game.Top<EventUnlockWindow>().mainNode;
             Assert.Equal("Paris unlocked", window.mainNode.unlockLabel.text);
-            Assert.Equal(2, node.mainData.eventDataList[0].status);
+            Assert.Equal(EventStatus.Unlock, node.mainData.eventDataList[0].status);
             Assert.Equal(ChefStatus.Unlocking, DataHandler<ChefDataHandler>.Instance.chefDatas[4].status);
             Game.Close();
             Assert.Null(SingletonData<PopupManager>.Instance.GetTopWindow());
@@ -185,7 +185,7 @@ namespace Game.Tests
             Game.Close();
 
             EventInsertNode window = Game.Top<EventInsertWindow>().mainNode.mainNode;
-            Assert.Equal(3, node.mainData.currentEventData.status);
+            Assert.Equal(EventStatus.Close, node.mainData.currentEventData.status);
             Assert.Equal(gems + 50, Resource(2));
             Assert.Equal(ChefStatus.Unlock, DataHandler<ChefDataHandler>.Instance.chefDatas[4].status);
             Assert.Equal(2, window.list.numItems);
