@@ -31,7 +31,7 @@ namespace Game.Tests
         {
             for (int i = 0; i < 300 && !done(); i++)
             {
-                Engine.RunFrame(1f / 30f);
+                Engine.RunFrame(Program.FrameTime);
                 Thread.Sleep(1);
             }
         }
@@ -61,8 +61,8 @@ namespace Game.Tests
             Assert.Equal(gems, DataHandler<ResourceDataHandler>.Instance.GetCacheData(2).count);
             // The failed purchase was dropped: the product can be bought again.
             Assert.True(IAPManager.Instance.PurchaseProduct(gemProduct.ProductIdentifier));
-            Engine.RunFrame(1f / 30f);
-            Engine.RunFrame(1f / 30f);
+            Engine.RunFrame(Program.FrameTime);
+            Engine.RunFrame(Program.FrameTime);
         }
     }
 }
