@@ -160,7 +160,7 @@ namespace Game.Tests
         {
             Engine.Broadcast("OnApplicationPause", true);
             Engine.Broadcast("OnApplicationFocus", false);
-            DataHandler<EventDataHandler>.Instance.getEventData("main").lastOfflineTime -= seconds;
+            DataHandler<EventDataHandler>.Instance.getEventData(EduScene.Main).lastOfflineTime -= seconds;
             Engine.Broadcast("OnApplicationFocus", true);
             Engine.Broadcast("OnApplicationPause", false);
             Game.Run(1f);

@@ -164,7 +164,7 @@ namespace Game.Tests
             node.backButton.onClick.Call();
             Game.RunUntil(() => Game.Top<EventWindow>() != null);
             node = EducationNode.Instance;
-            Assert.Equal("main", SingletonData<SettingManager>.Instance.currentSceneName);
+            Assert.Equal(EduScene.Main, SingletonData<SettingManager>.Instance.currentSceneName);
             Assert.Equal(6, node.unitMgr.foods[0].foodData.id);
             Assert.Equal("$ " + ObjectConvert.toMPString(mainGold), node.userLevelNode.totalGoldLabel.text);
 
@@ -192,7 +192,7 @@ namespace Game.Tests
             Assert.Equal("Paris reward collected", window.descLabel.text);
             Game.Close();
             Game.RunUntil(() => Game.Top<GastronomeWindow>() != null);
-            Assert.Equal("main", SingletonData<SettingManager>.Instance.currentSceneName);
+            Assert.Equal(EduScene.Main, SingletonData<SettingManager>.Instance.currentSceneName);
             Assert.Equal(6, EducationNode.Instance.mainData.currentMaxId);
             Assert.Empty(_exceptions);
         }
