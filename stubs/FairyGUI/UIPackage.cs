@@ -1,5 +1,5 @@
-// Stand-in for FairyGUI's UIPackage, UIObjectFactory and UIConfig: a package is a view file, Resources/UI/<name>.xml
-// (format: tools/VIEWS.md); CreateObject builds a component's tree from it, making the class registered for its
+// Stand-in for FairyGUI's UIPackage, UIObjectFactory and UIConfig: a package is a view file, Resources/UI/<name>.xml;
+// CreateObject builds a component's tree from it, making the class registered for its
 // ui://<package id><item id> URL, whose ConstructFromXML then binds its fields.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Application, Screen, Input, SystemInfo and immediate-mode GUI.
-// The device is a portrait phone; keys are pressed by the host or a test.
+// The device is a portrait phone; keys are pressed by a test.
 using System;
 using System.Collections.Generic;
 using System.IO;

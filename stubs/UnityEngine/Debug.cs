@@ -17,7 +17,7 @@ namespace UnityEngine
 		public LogType filterLogType { get; set; } = LogType.Log;
 		public bool logEnabled { get; set; } = true;
 
-		// Every line logged goes here too; the host prints it, a test may read it.
+		// While a test listens here, every line logged goes to it instead of the console.
 		public static event Action<LogType, string> messageLogged;
 
 		public void Log(LogType logType, object message)

@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop: the host and the tests run frames through Engine.RunFrame,
-// in simulated time; other stand-ins (FairyGUI timers, tweens, spine) hook onto Engine.onFrame.
+// in simulated time; other stand-ins (FairyGUI timers, tweens, the SDKs' callbacks) hook onto Engine.onFrame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
