@@ -33,11 +33,11 @@ namespace Game.Tests
             Game.RunUntil(() => EducationNode.Instance != null && EducationNode.Instance != node);
             Game.Run(1f);
 
-            Assert.Equal("zh_CN", Common.GetCurrentLanguage());
+            Assert.Equal(Common.LanguageZH, Common.GetCurrentLanguage());
             Assert.EndsWith("/秒", EducationNode.Instance.userLevelNode.outputGoldLabel.text);
             node = Game.Start(Application.persistentDataPath);
             Assert.Null(SingletonData<PopupManager>.Instance.GetTopWindow()); // the loading window gone, not loading twice
-            Assert.Equal("zh_CN", Common.GetCurrentLanguage());
+            Assert.Equal(Common.LanguageZH, Common.GetCurrentLanguage());
             Assert.EndsWith("/秒", node.userLevelNode.outputGoldLabel.text);
             Assert.Equal("简体中文", OpenSettings(node).languageBtn.text);
         }
