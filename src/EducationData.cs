@@ -1116,7 +1116,7 @@ public class EducationData {
 	public int currentGoldKey => currentEventData.goldKey;
 	public string currentGoldObjectKey => currentEventData.goldObjectKey;
 	public double getTotalGold => DataHandler<ResourceDataHandler>.Instance.GetCacheData(currentGoldKey).count;
-	public double getTotalGem => DataHandler<ResourceDataHandler>.Instance.GetCacheData(2).count;
+	public double getTotalGem => DataHandler<ResourceDataHandler>.Instance.GetCacheData(ResourceData.ResourceGem).count;
 
 	private Dictionary<string, ResourceMultipleData> _multipleDatas;
 	public float multipleGold{get; private set;}
@@ -1206,30 +1206,30 @@ public class EducationData {
 		}
 		ResourceData goldData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(goldKey);
 		goldData.ReloadCount(goldData.count + count);
-		saveResource(1);
+		saveResource(ResourceData.ResourceGold);
 	}
 	
 	public ServerErrorCode costGold(double count)
 	{
 		ResourceData goldData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(currentGoldKey);
 		goldData.ReloadCount(Mathd.Max(goldData.count - count, 0));
-		saveResource(1);
+		saveResource(ResourceData.ResourceGold);
 		return ServerErrorCode.NO_ERROR;
 	}
 
 	public void addGem(double count)
 	{
-		ResourceData gemData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(2);
+		ResourceData gemData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(ResourceData.ResourceGem);
 		gemData.ReloadCount(Mathd.Max(gemData.count + count, 0));
-		saveResource(2);
+		saveResource(ResourceData.ResourceGem);
 	}
 	
 	
 	public ServerErrorCode costGem(double count)
 	{	
-		ResourceData gemData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(2);
+		ResourceData gemData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(ResourceData.ResourceGem);
 		gemData.ReloadCount(Mathd.Max(gemData.count - count, 0));
-		saveResource(2);
+		saveResource(ResourceData.ResourceGem);
 		return ServerErrorCode.NO_ERROR;
 	}
 

@@ -106,7 +106,7 @@ public sealed class ObjectDataHandler : ConfigHandler<ObjectDataHandler>
 		double count = GetLackCount(item);
 		if (count > 0)
 		{
-			if (config.Type == ObjectTypeResource && config.Fid == 1)
+			if (config.Type == ObjectTypeResource && config.Fid == ResourceData.ResourceGold)
 			{
 				result = ServerErrorCode.GOLD_NOT_ENOUGH;
 			}
@@ -156,7 +156,7 @@ public sealed class ObjectDataHandler : ConfigHandler<ObjectDataHandler>
 			{
 				isEnoughAllItems = false;
 				ObjectConfig config = GetObjectConfig(item.Key);
-				if (config.Type == ObjectTypeResource && config.Fid == 1)
+				if (config.Type == ObjectTypeResource && config.Fid == ResourceData.ResourceGold)
 				{
 					result = ServerErrorCode.GOLD_NOT_ENOUGH;
 				}
