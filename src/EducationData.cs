@@ -263,7 +263,7 @@ public class EducationData {
 		var list = new List<ChefData>();
 		foreach (var kv in DataHandler<ChefDataHandler>.Instance.chefDatas)
 		{
-			if (kv.Value.Config.type == 2) list.Add(kv.Value);
+			if (kv.Value.Config.type == ChefType.Event) list.Add(kv.Value);
 			if (list.Count == count) break;
 		}
 
@@ -282,7 +282,7 @@ public class EducationData {
 	
 	public List<ChefData> getUnlockChefDatas()
 	{
-		return getChefDatasByStatus(3);
+		return getChefDatasByStatus(ChefStatus.Unlock);
 	}
 
 	public void unlockSystemChef(){
@@ -418,7 +418,7 @@ public class EducationData {
 			var arr = eventDataList;
 			foreach (var e in arr)
 			{
-				if (e.status == 2 && e.currentFoodId == 0)
+				if (e.status == EventStatus.Unlock && e.currentFoodId == 0)
 				{
 					return true;
 				}
@@ -435,7 +435,7 @@ public class EducationData {
 			if (currentEventData.isEvent) return false;
 			foreach (var e in eventDataList)
 			{
-				if (e.status > 1)
+				if (e.status > EventStatus.Lock)
 				{
 					return true;
 				}
@@ -520,9 +520,9 @@ public class EducationData {
 			return false;
 		}
 
-		if (currentEventData.status == 2)
+		if (currentEventData.status == EventStatus.Unlock)
 		{
-			currentEventData.status = 3;
+			currentEventData.status = EventStatus.Close;
 			claimReward(currentEventData.rewards);
 			addCacheData("event");
 		}
@@ -540,7 +540,7 @@ public class EducationData {
 		
 		foreach (var e in eventDataList)
 		{
-			if (e.status == 1)
+			if (e.status == EventStatus.Lock)
 			{
 				if (e.isComingSoon) continue;
 				return e;
@@ -563,7 +563,7 @@ public class EducationData {
 		EventData curEvent = currentEventData;
 		foreach (var e in eventDataList)
 		{
-			if (e.status == 2)
+			if (e.status == EventStatus.Unlock)
 			{
 				if (e.isComingSoon) continue;
 				curEvent = e;

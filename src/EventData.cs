@@ -47,7 +47,7 @@ public class EventData
         this.config = config;
         isEvent = this.config.Key != EventUIData.EventTypeNameMain;
         this.id = this.config.Id;
-        this.status = isEvent ? 1 : 2;
+        this.status = isEvent ? EventStatus.Lock : EventStatus.Unlock;
         currentFoodId = 0;
         enterCount = 0;
         enterLast = false;

@@ -61,9 +61,9 @@ public sealed class EventDataHandler : DataHandler<EventDataHandler>
             foreach (var eventData in eventDataList)
                 if (eventData.id == chefPair.Value.Config.eventId)
                 {
-                    if (eventData.status == 2)
-                        chefPair.Value.status = 2;
-                    else if (eventData.status == 3) chefPair.Value.status = 3;
+                    if (eventData.status == EventStatus.Unlock)
+                        chefPair.Value.status = ChefStatus.Unlocking;
+                    else if (eventData.status == EventStatus.Close) chefPair.Value.status = ChefStatus.Unlock;
                     break;
                 }
 
@@ -97,9 +97,9 @@ public sealed class EventDataHandler : DataHandler<EventDataHandler>
     {
         if (eventData.isComingSoon)
             return false; //需要冻结
-        if (eventData.status != 1) return false;
+        if (eventData.status != EventStatus.Lock) return false;
 
-        eventData.status = 2;
+        eventData.status = EventStatus.Unlock;
         return true;
     }
 
