@@ -31,7 +31,7 @@ public class LocusSkill : SkillInterval {
         _circleNode.rotation = (float)TableCircle.getDirectRotation(circleDirection);
         _circleNode.direction = circleDirection;
 
-        if (_circleNode.nodeStatus == FoodCircleNodeStatus.Food && _circleNode.direction == 2) {
+        if (_circleNode.nodeStatus == FoodCircleNodeStatus.Food && _circleNode.direction == TableCircle.Right) {
             if (table.checkRewardArea(circlePos, _circleNode.direction)) {
                 _circleNode.nodeStatus = FoodCircleNodeStatus.Plate;
                 double value = mainData.getFoodCirleOutput(food.foodData);
@@ -48,7 +48,7 @@ public class LocusSkill : SkillInterval {
 
             }
         }
-        else if (_circleNode.nodeStatus == FoodCircleNodeStatus.Plate && _circleNode.direction == 0) {
+        else if (_circleNode.nodeStatus == FoodCircleNodeStatus.Plate && _circleNode.direction == TableCircle.Left) {
             if (table.checkStartArea(circlePos, _circleNode.direction)) {
                 _circleNode.nodeStatus = FoodCircleNodeStatus.Food;
                 TableNode node = (TableNode) table.node;
@@ -126,7 +126,7 @@ public class LocusSkill : SkillInterval {
 
         _circleNode.xy = table.getStartCirclePosition();
 
-        _circleNode.direction = 0;
+        _circleNode.direction = TableCircle.Left;
         _circleNode.rotation = (float)TableCircle.getDirectRotation(_circleNode.direction);
 
         _circleNode.speed = table.getCircleLength() / mainData.getFoodCircleTime(food.foodData);
