@@ -1518,7 +1518,7 @@ public class EducationData {
 
 	public long getNeedExp(int level)
 	{
-		var levelConfig = (Dictionary<string, object>) DictionaryConvert.dictionaryValue(DataHandler<UserDataHandler>.Instance.GetUserLevelConfig(), level.toString(), null);
+		var levelConfig = DictionaryConvert.dictionaryValue(DataHandler<UserDataHandler>.Instance.GetUserLevelConfig(), level.toString(), null);
 		return DictionaryConvert.longValue(levelConfig, "needExp", 0L);
 	}
 

@@ -111,7 +111,7 @@ public class Food : Unit
 		{
 			foreach(var item in unitMgr.plates) 
 			{
-				if(item.food == (Food)this) 
+				if(item.food == this) 
 				{
 					return item;
 				}
@@ -220,7 +220,7 @@ public class Food : Unit
 
 		foreach(var item in unitMgr.foods)
 		{
-			if(item == (Food)this)
+			if(item == this)
 			{
 				continue;
 			}
@@ -265,7 +265,7 @@ public class Food : Unit
 
 		foreach(var item in unitMgr.foods)
 		{
-			if(item == (Food)this)
+			if(item == this)
 			{
 				continue;
 			}
