@@ -256,7 +256,7 @@ public class UnlockSystemDataHandler : DataHandler<UnlockSystemDataHandler>
             return;
         }
 
-        bool flag = false;
+        bool unlocked = false;
 
         foreach (var item in _unlockSystemConfigs)
         {
@@ -267,19 +267,19 @@ public class UnlockSystemDataHandler : DataHandler<UnlockSystemDataHandler>
             {
                 if (checkTypeSystem(k, v, type, optionId))
                 {
-                    flag = true;
+                    unlocked = true;
                 }
             }
             else if (v.Type == UnlockSystemType.Parent)
             {
                 if (checkTypeParent(k, v, type, optionId))
                 {
-                    flag = true;
+                    unlocked = true;
                 }
             }
         }
 
-        if (flag)
+        if (unlocked)
         {
             SaveCacheData();
         }
