@@ -55,8 +55,3 @@ public static class CommonConfig
         GamePrivacyPolicyUrl = server + "privacy";
     }
 }
-
-// Imported by GameHTTP/HTTPMessage.cs; none of its types is used.
-namespace GameConfig
-{
-}
