@@ -95,7 +95,7 @@ namespace GameHTTP
 				_status = value;
 				if (_status == WebSocketStatus.Open)
 				{
-					if (SceneManager.GetActiveScene().buildIndex == 1)
+					if (SceneManager.GetActiveScene().buildIndex == (int)SceneName.EduScene)
 					{
 						showReconnectActivityIndicator = true;
 					}
@@ -268,7 +268,7 @@ namespace GameHTTP
 			{
 				return;
 			}
-			if (SceneManager.GetActiveScene().buildIndex == 1 && _currentConnectCount >= _connectCount)
+			if (SceneManager.GetActiveScene().buildIndex == (int)SceneName.EduScene && _currentConnectCount >= _connectCount)
 			{
 				WebSocketConnectFail();
 				return;
