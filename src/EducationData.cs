@@ -1388,7 +1388,7 @@ public class EducationData {
 	
 	public void SetRemoveRightButtonUIDataStatus(GourmetConfig config)
 	{
-		int id = 1000 + config.id;
+		int id = RightButtionId.Gourmet + config.id;
 		var uiData = getRightButtonUIData(id);
 		uiData.RemoveStatus = true;
 		uiData.isPlayedAni = false;
@@ -1403,7 +1403,7 @@ public class EducationData {
 	public RightButtonUIData getRightButtonUIData(GourmetConfig config)
 	{
 		RightButtonUIData ret = null;
-		int id = 1000 + config.id;
+		int id = RightButtionId.Gourmet + config.id;
 		if (!_rightButtonDatas.TryGetValue(id, out ret))
 		{
 			ret = new RightButtonUIData(config, this);

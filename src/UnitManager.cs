@@ -176,7 +176,7 @@ public class UnitManager
         return true;
     }
 
-    public bool createFoodByReward(int id, int source = 4, bool record = true)
+    public bool createFoodByReward(int id, int source = FoodSource.Reward, bool record = true)
     {
         Unit p = this.getUnusedPlate();
         if (p == null)
