@@ -263,7 +263,7 @@ public class EducationData {
 		var list = new List<ChefData>();
 		foreach (var kv in DataHandler<ChefDataHandler>.Instance.chefDatas)
 		{
-			if (kv.Value.Config.type == 2) list.Add(kv.Value);
+			if (kv.Value.Config.type == ChefType.Event) list.Add(kv.Value);
 			if (list.Count == count) break;
 		}
 
@@ -282,7 +282,7 @@ public class EducationData {
 	
 	public List<ChefData> getUnlockChefDatas()
 	{
-		return getChefDatasByStatus(3);
+		return getChefDatasByStatus(ChefStatus.Unlock);
 	}
 
 	public void unlockSystemChef(){
@@ -418,7 +418,7 @@ public class EducationData {
 			var arr = eventDataList;
 			foreach (var e in arr)
 			{
-				if (e.status == 2 && e.currentFoodId == 0)
+				if (e.status == EventStatus.Unlock && e.currentFoodId == 0)
 				{
 					return true;
 				}
@@ -435,7 +435,7 @@ public class EducationData {
 			if (currentEventData.isEvent) return false;
 			foreach (var e in eventDataList)
 			{
-				if (e.status > 1)
+				if (e.status > EventStatus.Lock)
 				{
 					return true;
 				}
@@ -520,9 +520,9 @@ public class EducationData {
 			return false;
 		}
 
-		if (currentEventData.status == 2)
+		if (currentEventData.status == EventStatus.Unlock)
 		{
-			currentEventData.status = 3;
+			currentEventData.status = EventStatus.Close;
 			claimReward(currentEventData.rewards);
 			addCacheData("event");
 		}
@@ -540,7 +540,7 @@ public class EducationData {
 		
 		foreach (var e in eventDataList)
 		{
-			if (e.status == 1)
+			if (e.status == EventStatus.Lock)
 			{
 				if (e.isComingSoon) continue;
 				return e;
@@ -563,7 +563,7 @@ public class EducationData {
 		EventData curEvent = currentEventData;
 		foreach (var e in eventDataList)
 		{
-			if (e.status == 2)
+			if (e.status == EventStatus.Unlock)
 			{
 				if (e.isComingSoon) continue;
 				curEvent = e;
@@ -1116,7 +1116,7 @@ public class EducationData {
 	public int currentGoldKey => currentEventData.goldKey;
 	public string currentGoldObjectKey => currentEventData.goldObjectKey;
 	public double getTotalGold => DataHandler<ResourceDataHandler>.Instance.GetCacheData(currentGoldKey).count;
-	public double getTotalGem => DataHandler<ResourceDataHandler>.Instance.GetCacheData(2).count;
+	public double getTotalGem => DataHandler<ResourceDataHandler>.Instance.GetCacheData(ResourceData.ResourceGem).count;
 
 	private Dictionary<string, ResourceMultipleData> _multipleDatas;
 	public float multipleGold{get; private set;}
@@ -1206,30 +1206,30 @@ public class EducationData {
 		}
 		ResourceData goldData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(goldKey);
 		goldData.ReloadCount(goldData.count + count);
-		saveResource(1);
+		saveResource(ResourceData.ResourceGold);
 	}
 	
 	public ServerErrorCode costGold(double count)
 	{
 		ResourceData goldData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(currentGoldKey);
 		goldData.ReloadCount(Mathd.Max(goldData.count - count, 0));
-		saveResource(1);
+		saveResource(ResourceData.ResourceGold);
 		return ServerErrorCode.NO_ERROR;
 	}
 
 	public void addGem(double count)
 	{
-		ResourceData gemData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(2);
+		ResourceData gemData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(ResourceData.ResourceGem);
 		gemData.ReloadCount(Mathd.Max(gemData.count + count, 0));
-		saveResource(2);
+		saveResource(ResourceData.ResourceGem);
 	}
 	
 	
 	public ServerErrorCode costGem(double count)
 	{	
-		ResourceData gemData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(2);
+		ResourceData gemData = DataHandler<ResourceDataHandler>.Instance.GetCacheData(ResourceData.ResourceGem);
 		gemData.ReloadCount(Mathd.Max(gemData.count - count, 0));
-		saveResource(2);
+		saveResource(ResourceData.ResourceGem);
 		return ServerErrorCode.NO_ERROR;
 	}
 
@@ -1388,7 +1388,7 @@ public class EducationData {
 	
 	public void SetRemoveRightButtonUIDataStatus(GourmetConfig config)
 	{
-		int id = 1000 + config.id;
+		int id = RightButtionId.Gourmet + config.id;
 		var uiData = getRightButtonUIData(id);
 		uiData.RemoveStatus = true;
 		uiData.isPlayedAni = false;
@@ -1403,7 +1403,7 @@ public class EducationData {
 	public RightButtonUIData getRightButtonUIData(GourmetConfig config)
 	{
 		RightButtonUIData ret = null;
-		int id = 1000 + config.id;
+		int id = RightButtionId.Gourmet + config.id;
 		if (!_rightButtonDatas.TryGetValue(id, out ret))
 		{
 			ret = new RightButtonUIData(config, this);
@@ -1518,7 +1518,7 @@ public class EducationData {
 
 	public long getNeedExp(int level)
 	{
-		var levelConfig = (Dictionary<string, object>) DictionaryConvert.dictionaryValue(DataHandler<UserDataHandler>.Instance.GetUserLevelConfig(), level.toString(), null);
+		var levelConfig = DictionaryConvert.dictionaryValue(DataHandler<UserDataHandler>.Instance.GetUserLevelConfig(), level.toString(), null);
 		return DictionaryConvert.longValue(levelConfig, "needExp", 0L);
 	}
 
