@@ -1369,34 +1369,34 @@ namespace EducationUI
             {
                 switch (kv.Key)
                 {
-                    case 1:
+                    case EduUI.Output:
                         lateUpdateOutputUI();
                         break;
-                    case 3:
+                    case EduUI.ResourceGem:
                         lateUpdateResourceGemUI();
                         break;
-                    case 2:
+                    case EduUI.ResourceGold:
                         lateUpdateResourceGoldUI();
                         break;
-                    case 4:
+                    case EduUI.BuyButton:
                         lateUpdateBuyButtonUI();
                         break;
-                    case 5:
+                    case EduUI.Lv:
                         lateUpdateLvUI();
                         break;
-                    case 6:
+                    case EduUI.Chef:
                         lateUpdateChefUI();
                         break;
-                    case 7:
+                    case EduUI.RightButton:
                         lateUpdateRightButtonUI();
                         break;
-                    case 8:
+                    case EduUI.SpeedButton:
                         lateUpdateSpeedButtonUI();
                         break;
-                    case 9:
+                    case EduUI.Event:
                         lateUpdateEventUI();
                         break;
-                    case 10:
+                    case EduUI.Collect:
                         lateUpdateCollectUI();
                         break;
                 }
@@ -1411,55 +1411,55 @@ namespace EducationUI
 
         public void updateOutputUI()
         {
-            addUpdateUI(1);
+            addUpdateUI(EduUI.Output);
         }
 
         public void updateResourceGoldUI()
         {
-            addUpdateUI(2);
+            addUpdateUI(EduUI.ResourceGold);
             updateBuyButtonUI();
         }
 
         public void updateResourceGemUI()
         {
-            addUpdateUI(3);
+            addUpdateUI(EduUI.ResourceGem);
         }
 
         public void updateBuyButtonUI()
         {
-            addUpdateUI(4);
+            addUpdateUI(EduUI.BuyButton);
         }
 
         public void updateLvUI()
         {
-            addUpdateUI(5);
+            addUpdateUI(EduUI.Lv);
         }
 
         public void updateChefUI()
         {
-            addUpdateUI(6);
+            addUpdateUI(EduUI.Chef);
         }
 
         public void updateCollectUI()
         {
-            addUpdateUI(10);
+            addUpdateUI(EduUI.Collect);
         }
 
         public void updateRightButtonUI()
         {
-            addUpdateUI(7);
+            addUpdateUI(EduUI.RightButton);
         }
 
         public void updateSpeedButtonUI()
         {
-            addUpdateUI(8);
+            addUpdateUI(EduUI.SpeedButton);
         }
 
         public void updateEventUI()
         {
             if (mainData.currentEventData.isEvent)
             {
-                addUpdateUI(9);
+                addUpdateUI(EduUI.Event);
             }
         }
 
