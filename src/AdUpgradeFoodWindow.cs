@@ -121,7 +121,7 @@ public class AdUpgradeFoodWindow: PopupWindow<AdUpgradeFoodMainNode>
     {
         if(!_isPlayAd)
         {
-            ServerErrorCode errorCode = EducationNode.Instance.buyFood(_buyFoodId, 2);
+            ServerErrorCode errorCode = EducationNode.Instance.buyFood(_buyFoodId, FoodSource.Buy);
             EducationNode.Instance.ShowNoticeInformationNode(errorCode);
         }
         base.CloseBtnEvent();

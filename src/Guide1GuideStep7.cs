@@ -12,6 +12,6 @@ public class Guide1GuideStep7 : NPCGuideStep
 	{
 		base.StepProcess();
 		var educationNode =  EducationUI.EducationNode.Instance;
-		educationNode.unitMgr.createFoodById(2, 6, educationNode.unitMgr.plates[3]);
+		educationNode.unitMgr.createFoodById(2, FoodSource.Guide, educationNode.unitMgr.plates[3]);
 	}
 }

@@ -312,7 +312,7 @@ namespace EducationUI
                 _buyBtnCount++;
             }
 
-            ServerErrorCode errorCode = buyFood(mainData.currentBuyId, 5);
+            ServerErrorCode errorCode = buyFood(mainData.currentBuyId, FoodSource.QuickBuy);
             Instance.ShowNoticeInformationNode(errorCode);
 
             GuideDataHandler.PostNotification("QuickBuyNotification");
@@ -357,7 +357,7 @@ namespace EducationUI
             SingletonData<PopupManager>.Instance.ShowWindow(win);
         }
 
-        public ServerErrorCode buyFood(int id, int source = 2)
+        public ServerErrorCode buyFood(int id, int source = FoodSource.Buy)
         {
             double buyFoodCost = mainData.getFoodCost(id);
 
@@ -387,7 +387,7 @@ namespace EducationUI
             bool goldEnough = mainData.checkGoldEnough(buyFoodCost);
             if (goldEnough)
             {
-                bool foodCreated = unitMgr.createFoodByReward(nextId, 4);
+                bool foodCreated = unitMgr.createFoodByReward(nextId, FoodSource.Reward);
                 if (foodCreated)
                 {
                     return mainData.costGold(buyFoodCost);
@@ -410,7 +410,7 @@ namespace EducationUI
             bool gemEnough = mainData.checkGemEnough(costGem);
             if (gemEnough)
             {
-                bool foodCreated = unitMgr.createFoodByOperate(id, 2);
+                bool foodCreated = unitMgr.createFoodByOperate(id, FoodSource.Buy);
                 if (foodCreated)
                 {
                     return mainData.costGem(costGem);
@@ -428,7 +428,7 @@ namespace EducationUI
 
         public ServerErrorCode adBuyFood(int id)
         {
-            bool foodCreated = unitMgr.createFoodByReward(id, 4);
+            bool foodCreated = unitMgr.createFoodByReward(id, FoodSource.Reward);
             if (foodCreated)
             {
                 return ServerErrorCode.NO_ERROR;

@@ -419,7 +419,7 @@ namespace TestUI
         private void TestAddRewardFood(int i)
         {
             int num = EducationNode.Instance.mainData.maxId > i ? i : EducationNode.Instance.mainData.maxId - 1;
-            EducationNode.Instance.unitMgr.createFoodByOperate(num, 4);
+            EducationNode.Instance.unitMgr.createFoodByOperate(num, FoodSource.Reward);
         }
 
         private void runGoldAnimation()
