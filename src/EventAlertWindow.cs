@@ -135,8 +135,8 @@ public class EventAlertWindow : PopupWindow<EventAlertMainNode> {
 		_mainNode.mainNode.rewardList.itemProvider = itemProvider;
 		_mainNode.mainNode.rewardList.numItems = _eventData.rewards.Count;
 
-		bool hadClaimAll = _eventData.status == 2;
-		bool unlockCityOnly = _eventData.status == 3;
+		bool hadClaimAll = _eventData.status == EventStatus.Unlock;
+		bool unlockCityOnly = _eventData.status == EventStatus.Close;
 
 		string goText = "go";
 		string cityText = "unlock";

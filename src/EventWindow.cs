@@ -93,7 +93,7 @@ public class EventWindow : PopupWindow<WorldmapMainNode> {
 		CityNode node = _mainNode.GetCityNode(data.id);
 		EventAlertWindowType type = EventAlertWindowType.ShowGoBtn;
 		bool canEnter = true;
-		if (data.status == 1) {
+		if (data.status == EventStatus.Lock) {
 			type = EventAlertWindowType.ShowLock;
 			canEnter = false;
 		}

@@ -10,7 +10,7 @@ public class Guide6Trigger : GuideTrigger
         Triggered = false;
 
         EventUIData data = EducationUI.EducationNode.Instance.mainData.getEventUIData(1);
-        if(data.eventData.status != 2)
+        if(data.eventData.status != EventStatus.Unlock)
         {
             return;
         }

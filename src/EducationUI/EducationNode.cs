@@ -1346,7 +1346,7 @@ namespace EducationUI
             updateRightButtonUI();
             updateSpeedButtonUI();
             updateEventUI();
-            if (mainData.currentEventData.status == 2 && mainData.currentEventData.isEvent)
+            if (mainData.currentEventData.status == EventStatus.Unlock && mainData.currentEventData.isEvent)
             {
                 SingletonData<PopupManager>.Instance.AddPopupOption(PopupNodeOption.EventShowReward);
             }

@@ -91,7 +91,7 @@ namespace EducationUI
                 return;
             }
 
-            HadTips(eventData.status != 3);
+            HadTips(eventData.status != EventStatus.Close);
 
             this.iconNode.icon = eventData.uiData.objectConfig.FullUrl;
             this.iconNode.text = eventData.uiData.name;

@@ -29,16 +29,16 @@ namespace EventUI
 
 						this.iconBtn.reloadData(_eventData);
 
-						if (_eventData.status == 1)
+						if (_eventData.status == EventStatus.Lock)
 						{
 								status.selectedPage = "lock";
 						}
-						else if (_eventData.status == 2)
+						else if (_eventData.status == EventStatus.Unlock)
 						{
 								status.selectedPage = "unlock";
 								this.titleLabel2.text = _eventData.uiData.completeProgressString;
 						}
-						else if (_eventData.status == 3)
+						else if (_eventData.status == EventStatus.Close)
 						{
 								status.selectedPage = "get";
 						}

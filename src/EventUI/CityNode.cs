@@ -60,11 +60,11 @@ namespace EventUI
             this.text = _eventData.uiData.name;
             this.icon = _eventData.uiData.objectConfig.FullShowUrl;
             
-            if (_eventData.status == 1)
+            if (_eventData.status == EventStatus.Lock)
             {
                 this.status.selectedPage = "lock";
             }
-            else if (_eventData.status == 3)
+            else if (_eventData.status == EventStatus.Close)
             {
                 this.status.selectedPage = "get";
             }
