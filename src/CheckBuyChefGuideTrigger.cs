@@ -11,7 +11,7 @@ public class CheckBuyChefGuideTrigger : GuideTrigger
 
         foreach(ChefData data in datas)
         {
-            if(data.status == 3 && data.Config.type == 1)
+            if(data.status == ChefStatus.Unlock && data.Config.type == ChefType.Resource)
             {
                 return;
             }

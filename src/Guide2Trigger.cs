@@ -27,7 +27,7 @@ public class Guide2Trigger : GuideTrigger
         Unit[] units = node.unitMgr.foods;
         foreach(Food f in units)
         {
-            if(f.foodData.id > currentMaxId && f.foodStatus == 2)
+            if(f.foodData.id > currentMaxId && f.foodStatus == FoodStatus.Object)
             {
                 food = f;
                 currentMaxId = f.foodData.id;

@@ -17,7 +17,7 @@ public class Guide3GuideStep4 : NPCGuideStep
 
         foreach (Food f in units)
         {
-            if (f.foodData.id > currentMaxId && f.foodStatus == 2)
+            if (f.foodData.id > currentMaxId && f.foodStatus == FoodStatus.Object)
             {
                 food = f;
                 currentMaxId = f.foodData.id;

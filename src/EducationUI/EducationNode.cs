@@ -303,7 +303,7 @@ namespace EducationUI
         private void buyBtnEvent()
         {
             if (DataHandler<GuideDataHandler>.Instance.IsGuiding
-                && DataHandler<GuideDataHandler>.Instance.CurrentGuideData.GuideConfig.Id == 1)
+                && DataHandler<GuideDataHandler>.Instance.CurrentGuideData.GuideConfig.Id == GuideId.GuideId1)
             {
                 if (_buyBtnCount >= 2)
                 {
