@@ -1020,7 +1020,7 @@ namespace EducationUI
             {
                 switch (rightButton.uidata.id)
                 {
-                    case 1:
+                    case RightButtionId.VIP:
                         {
                             BoostWindow win = new BoostWindow();
                             SingletonData<PopupManager>.Instance.ShowWindow(win);
@@ -1042,7 +1042,7 @@ namespace EducationUI
             bool adsUnlock = DataHandler<UnlockSystemDataHandler>.Instance.isSystemUnlocked("subscription");
             if (adsUnlock)
             {
-                mainData.getRightButtonUIData(1);
+                mainData.getRightButtonUIData(RightButtionId.VIP);
             }
 
             _rightButtonUIDatas = mainData.getRightButtonUIDataList();

@@ -140,7 +140,7 @@ namespace EducationUI
 				_iconNode.iconNode.iconNode.url = uidata.objectConfig.FullUrl;
                 _iconNode.bgColorStatus.selectedPage = "red";
             }
-			else if (uidata.id == 1)
+			else if (uidata.id == RightButtionId.VIP)
 			{
 				timeLabel.visible = false;
 				iconNode.visible = false;
