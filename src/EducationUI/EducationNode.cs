@@ -662,11 +662,11 @@ namespace EducationUI
 
         private void onChangeResource(int id)
         {
-            if (id == 1)
+            if (id == ResourceData.ResourceGold)
             {
                 updateResourceGoldUI();
             }
-            else if (id == 2)
+            else if (id == ResourceData.ResourceGem)
             {
                 updateResourceGemUI();
             }
