@@ -309,7 +309,7 @@ internal sealed class PopupManager : SingletonData<PopupManager>
         ReloadTransitionScene(SceneName.Education);
     }
 
-    public void ReloadTransitionScene(SceneName sceneName, int type = 0)
+    public void ReloadTransitionScene(SceneName sceneName, int type = TransitionType.Scene)
     {
         TransitionWindow window = new TransitionWindow(sceneName,type);
         SingletonData<PopupManager>.Instance.ShowWindow(window);
