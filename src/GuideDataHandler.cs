@@ -264,8 +264,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler>
     //每个引导数据
     public Dictionary<string, object> GetGuideData(int guideId)
     {
-        var data = DictionaryConvert.dictionaryValue<string, object>(_userData, guideId.toString());
-        return data;
+        return DictionaryConvert.dictionaryValue<string, object>(_userData, guideId.toString());
     }
 
     //仅仅是被激活过的引导

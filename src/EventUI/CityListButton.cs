@@ -76,8 +76,7 @@ namespace EventUI
 
 				public static CityListButton CreateInstance()
 				{
-						CityListButton node = UIPackage.CreateObject("EventUI", "CityListButton") as CityListButton;
-						return node;
+						return UIPackage.CreateObject("EventUI", "CityListButton") as CityListButton;
 				}
 
 				#endregion

@@ -50,8 +50,7 @@ namespace EventUI
 
 				public static CityListCellNode CreateInstance()
 				{
-						CityListCellNode node = UIPackage.CreateObject("EventUI", "CityListCellNode") as CityListCellNode;
-						return node;
+						return UIPackage.CreateObject("EventUI", "CityListCellNode") as CityListCellNode;
 				}
 
 				#region  unity base

@@ -107,8 +107,7 @@ namespace EventUI
 
         public CityNode GetCityNode(int eventId)
         {
-            CityNode node = _list.Find(x => x.eventData.id == eventId);
-            return node;
+            return _list.Find(x => x.eventData.id == eventId);
         }
         
         private void CityTouchNode (EventContext context)
