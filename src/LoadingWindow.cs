@@ -66,7 +66,7 @@ public class LoadingWindow : PopupWindow<LoadingUI.LoadingNode>
         UnityEngine.SceneManagement.SceneManager.activeSceneChanged += this.OnActiveSceneChanged;
         NotificationCenter.Default.Register(LoadingCloseWindowNotification, this, (msg) =>
         {
-            if (this._canClose && this._closeName != null && this._closeName == ((object)this._sceneName).toString())
+            if (this._canClose && this._closeName != null && this._closeName == this._sceneName.toString())
                 this.ClosePopupWindow(false, this.CheckPopup);
 
         });
@@ -79,7 +79,7 @@ public class LoadingWindow : PopupWindow<LoadingUI.LoadingNode>
         UnityEngine.Debug.LogFormat("SceneLoaded buildIndex {0} mode {1}", index, mode);
 
         this._canClose = true;
-        this._closeName = ((object)index).toString();
+        this._closeName = index.toString();
     }
 
     private void OnSceneUnloaded(UnityEngine.SceneManagement.Scene scene)

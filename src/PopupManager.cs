@@ -402,7 +402,7 @@ internal sealed class PopupManager : SingletonData<PopupManager>
                 index++;
                 if(index == 2)
                 {
-                    return (IPopupWindow)(object)go;
+                    return (IPopupWindow)go;
                 }
             }
         }

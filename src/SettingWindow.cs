@@ -76,7 +76,7 @@ public class SettingWindow : PopupWindow<SettingMainNode>
 
     private void LanguageBtnEvent()
     {
-        this.ChangeLanguage((string)this._mainNode.mainNode.languageBtn.value);
+        this.ChangeLanguage(this._mainNode.mainNode.languageBtn.value);
 
     }
 

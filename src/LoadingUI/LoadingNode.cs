@@ -152,7 +152,7 @@ namespace LoadingUI
 		private void StepIn()
 		{
 			LoadingStatus = LoadingStepStatus.LoadingStepBegin;
-			LoadingStep = (LoadingStep)_loadingStep + 1;
+			LoadingStep = _loadingStep + 1;
 			_currentPercentage = _loadingProgress[Mathf.Min((int)_loadingStep, _loadingProgress.Length-1)];
 		}
 		private void StepInWithoutStep()
