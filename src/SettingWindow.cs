@@ -84,12 +84,12 @@ public class SettingWindow : PopupWindow<SettingMainNode>
     {
         LocalizableConfig config = ListConvert.objectValue(this._languageList, index);
         string fileName = config.FileName;
-        bool flag =
+        bool isSelected =
             ConfigHandler<LocalizableDataHandler>.Instance.IsSelectLanguageStatus(fileName);
 
         LanguageCellNode languageCellNode = obj as LanguageCellNode;
         languageCellNode.title = Common.LocalizedStringForKey(config.Title);
-        languageCellNode.selectStatus.selectedIndex = !flag ? 0 : 1;
+        languageCellNode.selectStatus.selectedIndex = !isSelected ? 0 : 1;
         languageCellNode.data = config;
 
     }

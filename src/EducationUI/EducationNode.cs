@@ -1519,8 +1519,7 @@ namespace EducationUI
 
         public void lateUpdateCollectUI()
         {
-            bool flag = mainData.hasClaimFoodCollectReward();
-            handbookBtn.HadTips(flag);
+            handbookBtn.HadTips(mainData.hasClaimFoodCollectReward());
         }
 
         public void lateUpdateSpeedButtonUI()

@@ -196,25 +196,25 @@ namespace LevelUpUI
             var value = 0f;
             if (completeCount == 1)
             {
-                var temp = level - configs[0].level;
-                var temp1 = configs[1].level - configs[0].level;
-                var temp2 = (float)temp / (float)temp1 * 10;
-                value = 0 + 10 + temp2;
+                var levelsGained = level - configs[0].level;
+                var stepLevels = configs[1].level - configs[0].level;
+                var stepValue = (float)levelsGained / (float)stepLevels * 10;
+                value = 0 + 10 + stepValue;
             }
             else if (completeCount == 2)
             {
-                var temp = level - configs[1].level;
-                var temp1 = configs[2].level - configs[1].level;
-                var temp2 = (float)temp / (float)temp1 * 20;
-                value = 0 + 40 + temp2;
+                var levelsGained = level - configs[1].level;
+                var stepLevels = configs[2].level - configs[1].level;
+                var stepValue = (float)levelsGained / (float)stepLevels * 20;
+                value = 0 + 40 + stepValue;
 
             }
             else if (completeCount == 3)
             {
-                var temp = level - configs[2].level;
-                var temp1 = configs[3].level - configs[2].level;
-                var temp2 = (float)temp / (float)temp1 * 20;
-                value = 0 + 75 + temp2;
+                var levelsGained = level - configs[2].level;
+                var stepLevels = configs[3].level - configs[2].level;
+                var stepValue = (float)levelsGained / (float)stepLevels * 20;
+                value = 0 + 75 + stepValue;
             }
             else
             {

@@ -119,9 +119,9 @@ namespace ShopUI
                 allDishesRaisedCountLabel.text = string.Format("+{0}%", (int)(inviteCountAddition * 100));
                 invitationDescNode.numberLabel.text = DataHandler<FacebookAdditionDataHandler>.Instance.InviteCount.ToString();
                 int inviteAddition = (int)(DataHandler<FacebookAdditionDataHandler>.Instance.InviteAddition * 100);
-                float v = DataHandler<FacebookAdditionDataHandler>.Instance.GetInviteCountAddition(DataHandler<FacebookAdditionDataHandler>.Instance.InviteCount);
-                int v2 = (int)(v * 100);
-                invitationDescNode.valueLabel.text = string.Format("x{0}%={1}%", inviteAddition, v2);
+                float countAddition = DataHandler<FacebookAdditionDataHandler>.Instance.GetInviteCountAddition(DataHandler<FacebookAdditionDataHandler>.Instance.InviteCount);
+                int countAdditionPercent = (int)(countAddition * 100);
+                invitationDescNode.valueLabel.text = string.Format("x{0}%={1}%", inviteAddition, countAdditionPercent);
             }
             else
             {

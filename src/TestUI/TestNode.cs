@@ -166,9 +166,9 @@ namespace TestUI
 
         private void ListItemRenderer(int index, GObject obj)
         {
-            Dictionary<string, object> obj1 = ListConvert.objectValue<Dictionary<string, object>>(_actions, index);
+            Dictionary<string, object> actionInfo = ListConvert.objectValue<Dictionary<string, object>>(_actions, index);
             TestCellNode cellNode = obj as TestCellNode;
-            cellNode.title = DictionaryConvert.stringValue(obj1, "title");
+            cellNode.title = DictionaryConvert.stringValue(actionInfo, "title");
             cellNode.onClick.Remove(DispatchTouchEvent);
             cellNode.onClick.Add(DispatchTouchEvent);
         }
@@ -177,8 +177,8 @@ namespace TestUI
         {
             GButton sender = context.sender as GButton;
             int index = list.ChildIndexToItemIndex(this.list.GetChildIndex(sender));
-            var obj = _actions[index];
-            string action = DictionaryConvert.stringValue(obj, "action");
+            var actionInfo = _actions[index];
+            string action = DictionaryConvert.stringValue(actionInfo, "action");
             ObjectConvert.invokeMethod(this, action);
         }
 
@@ -418,8 +418,8 @@ namespace TestUI
         
         private void TestAddRewardFood(int i)
         {
-            int num = EducationNode.Instance.mainData.maxId > i ? i : EducationNode.Instance.mainData.maxId - 1;
-            EducationNode.Instance.unitMgr.createFoodByOperate(num, FoodSource.Reward);
+            int foodId = EducationNode.Instance.mainData.maxId > i ? i : EducationNode.Instance.mainData.maxId - 1;
+            EducationNode.Instance.unitMgr.createFoodByOperate(foodId, FoodSource.Reward);
         }
 
         private void runGoldAnimation()
