@@ -40,7 +40,6 @@ public class SettingWindow : PopupWindow<SettingMainNode>
 
         int selectedIndex = 0;
 
-        int index2 = 0;
         for (int i = 0; i < this._languageList.Count; i++)
         {
             LocalizableConfig config = null;
@@ -55,10 +54,8 @@ public class SettingWindow : PopupWindow<SettingMainNode>
 
             if (config.FileName == currentLanguage)
             {
-                selectedIndex = index2;
+                selectedIndex = i;
             }
-
-            index2++;
         }
 
         this._mainNode.mainNode.languageBtn.items = titles.ToArray();
