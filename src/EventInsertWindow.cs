@@ -64,11 +64,11 @@ public class EventInsertWindow : PopupWindow<EventInsertMainNode> {
 			node.iconStatus.selectedPage = "gold";
 			node.countLabel.text = string.Format(Common.LocalizedStringForKey("+ {0}"), ObjectConvert.toMPString(reward.Count));
 		} else if (key.StartsWith("chef")) {
-			var node1 = (EventChefCellNode) obj;
+			var chefNode = (EventChefCellNode) obj;
 			int chefId = (int) reward.Count;
 			ChefUIData data = EducationNode.Instance.mainData.getChefUIDataById(chefId);
 			_maxChefId = Mathf.Max(_maxChefId, chefId);
-			node1.icon.url = data.objectConfig.FullShowUrl;
+			chefNode.icon.url = data.objectConfig.FullShowUrl;
 		}
 	}
 
