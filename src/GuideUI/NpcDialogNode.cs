@@ -62,7 +62,7 @@ namespace GuideUI
             this._skeletonAnimation = SkeletonAnimation_Init.getSkeletonAnimationGGraph("eft_ui_418", 2, this.npcSaNode);
             showInAni.invalidateBatchingEveryFrame = true;
             showOutAni.invalidateBatchingEveryFrame = true;
-            _skeletonAnimation.meshRenderer.sortingLayerName = "21";
+            _skeletonAnimation.meshRenderer.sortingLayerName = Common.HighlightLayer;
         }
 
         public void ResetView()
