@@ -40,7 +40,6 @@ public class SettingWindow : PopupWindow<SettingMainNode>
 
         int selectedIndex = 0;
 
-        int index2 = 0;
         for (int i = 0; i < this._languageList.Count; i++)
         {
             LocalizableConfig config = null;
@@ -55,10 +54,8 @@ public class SettingWindow : PopupWindow<SettingMainNode>
 
             if (config.FileName == currentLanguage)
             {
-                selectedIndex = index2;
+                selectedIndex = i;
             }
-
-            index2++;
         }
 
         this._mainNode.mainNode.languageBtn.items = titles.ToArray();
@@ -76,7 +73,7 @@ public class SettingWindow : PopupWindow<SettingMainNode>
 
     private void LanguageBtnEvent()
     {
-        this.ChangeLanguage((string)this._mainNode.mainNode.languageBtn.value);
+        this.ChangeLanguage(this._mainNode.mainNode.languageBtn.value);
 
     }
 
@@ -84,12 +81,12 @@ public class SettingWindow : PopupWindow<SettingMainNode>
     {
         LocalizableConfig config = ListConvert.objectValue(this._languageList, index);
         string fileName = config.FileName;
-        bool flag =
+        bool isSelected =
             ConfigHandler<LocalizableDataHandler>.Instance.IsSelectLanguageStatus(fileName);
 
         LanguageCellNode languageCellNode = obj as LanguageCellNode;
         languageCellNode.title = Common.LocalizedStringForKey(config.Title);
-        languageCellNode.selectStatus.selectedIndex = !flag ? 0 : 1;
+        languageCellNode.selectStatus.selectedIndex = !isSelected ? 0 : 1;
         languageCellNode.data = config;
 
     }

@@ -303,7 +303,7 @@ namespace EducationUI
         private void buyBtnEvent()
         {
             if (DataHandler<GuideDataHandler>.Instance.IsGuiding
-                && DataHandler<GuideDataHandler>.Instance.CurrentGuideData.GuideConfig.Id == 1)
+                && DataHandler<GuideDataHandler>.Instance.CurrentGuideData.GuideConfig.Id == GuideId.GuideId1)
             {
                 if (_buyBtnCount >= 2)
                 {
@@ -312,7 +312,7 @@ namespace EducationUI
                 _buyBtnCount++;
             }
 
-            ServerErrorCode errorCode = buyFood(mainData.currentBuyId, 5);
+            ServerErrorCode errorCode = buyFood(mainData.currentBuyId, FoodSource.QuickBuy);
             Instance.ShowNoticeInformationNode(errorCode);
 
             GuideDataHandler.PostNotification("QuickBuyNotification");
@@ -357,7 +357,7 @@ namespace EducationUI
             SingletonData<PopupManager>.Instance.ShowWindow(win);
         }
 
-        public ServerErrorCode buyFood(int id, int source = 2)
+        public ServerErrorCode buyFood(int id, int source = FoodSource.Buy)
         {
             double buyFoodCost = mainData.getFoodCost(id);
 
@@ -387,7 +387,7 @@ namespace EducationUI
             bool goldEnough = mainData.checkGoldEnough(buyFoodCost);
             if (goldEnough)
             {
-                bool foodCreated = unitMgr.createFoodByReward(nextId, 4);
+                bool foodCreated = unitMgr.createFoodByReward(nextId, FoodSource.Reward);
                 if (foodCreated)
                 {
                     return mainData.costGold(buyFoodCost);
@@ -410,7 +410,7 @@ namespace EducationUI
             bool gemEnough = mainData.checkGemEnough(costGem);
             if (gemEnough)
             {
-                bool foodCreated = unitMgr.createFoodByOperate(id, 2);
+                bool foodCreated = unitMgr.createFoodByOperate(id, FoodSource.Buy);
                 if (foodCreated)
                 {
                     return mainData.costGem(costGem);
@@ -428,7 +428,7 @@ namespace EducationUI
 
         public ServerErrorCode adBuyFood(int id)
         {
-            bool foodCreated = unitMgr.createFoodByReward(id, 4);
+            bool foodCreated = unitMgr.createFoodByReward(id, FoodSource.Reward);
             if (foodCreated)
             {
                 return ServerErrorCode.NO_ERROR;
@@ -662,11 +662,11 @@ namespace EducationUI
 
         private void onChangeResource(int id)
         {
-            if (id == 1)
+            if (id == ResourceData.ResourceGold)
             {
                 updateResourceGoldUI();
             }
-            else if (id == 2)
+            else if (id == ResourceData.ResourceGem)
             {
                 updateResourceGemUI();
             }
@@ -1020,7 +1020,7 @@ namespace EducationUI
             {
                 switch (rightButton.uidata.id)
                 {
-                    case 1:
+                    case RightButtionId.VIP:
                         {
                             BoostWindow win = new BoostWindow();
                             SingletonData<PopupManager>.Instance.ShowWindow(win);
@@ -1042,7 +1042,7 @@ namespace EducationUI
             bool adsUnlock = DataHandler<UnlockSystemDataHandler>.Instance.isSystemUnlocked("subscription");
             if (adsUnlock)
             {
-                mainData.getRightButtonUIData(1);
+                mainData.getRightButtonUIData(RightButtionId.VIP);
             }
 
             _rightButtonUIDatas = mainData.getRightButtonUIDataList();
@@ -1346,7 +1346,7 @@ namespace EducationUI
             updateRightButtonUI();
             updateSpeedButtonUI();
             updateEventUI();
-            if (mainData.currentEventData.status == 2 && mainData.currentEventData.isEvent)
+            if (mainData.currentEventData.status == EventStatus.Unlock && mainData.currentEventData.isEvent)
             {
                 SingletonData<PopupManager>.Instance.AddPopupOption(PopupNodeOption.EventShowReward);
             }
@@ -1369,34 +1369,34 @@ namespace EducationUI
             {
                 switch (kv.Key)
                 {
-                    case 1:
+                    case EduUI.Output:
                         lateUpdateOutputUI();
                         break;
-                    case 3:
+                    case EduUI.ResourceGem:
                         lateUpdateResourceGemUI();
                         break;
-                    case 2:
+                    case EduUI.ResourceGold:
                         lateUpdateResourceGoldUI();
                         break;
-                    case 4:
+                    case EduUI.BuyButton:
                         lateUpdateBuyButtonUI();
                         break;
-                    case 5:
+                    case EduUI.Lv:
                         lateUpdateLvUI();
                         break;
-                    case 6:
+                    case EduUI.Chef:
                         lateUpdateChefUI();
                         break;
-                    case 7:
+                    case EduUI.RightButton:
                         lateUpdateRightButtonUI();
                         break;
-                    case 8:
+                    case EduUI.SpeedButton:
                         lateUpdateSpeedButtonUI();
                         break;
-                    case 9:
+                    case EduUI.Event:
                         lateUpdateEventUI();
                         break;
-                    case 10:
+                    case EduUI.Collect:
                         lateUpdateCollectUI();
                         break;
                 }
@@ -1411,55 +1411,55 @@ namespace EducationUI
 
         public void updateOutputUI()
         {
-            addUpdateUI(1);
+            addUpdateUI(EduUI.Output);
         }
 
         public void updateResourceGoldUI()
         {
-            addUpdateUI(2);
+            addUpdateUI(EduUI.ResourceGold);
             updateBuyButtonUI();
         }
 
         public void updateResourceGemUI()
         {
-            addUpdateUI(3);
+            addUpdateUI(EduUI.ResourceGem);
         }
 
         public void updateBuyButtonUI()
         {
-            addUpdateUI(4);
+            addUpdateUI(EduUI.BuyButton);
         }
 
         public void updateLvUI()
         {
-            addUpdateUI(5);
+            addUpdateUI(EduUI.Lv);
         }
 
         public void updateChefUI()
         {
-            addUpdateUI(6);
+            addUpdateUI(EduUI.Chef);
         }
 
         public void updateCollectUI()
         {
-            addUpdateUI(10);
+            addUpdateUI(EduUI.Collect);
         }
 
         public void updateRightButtonUI()
         {
-            addUpdateUI(7);
+            addUpdateUI(EduUI.RightButton);
         }
 
         public void updateSpeedButtonUI()
         {
-            addUpdateUI(8);
+            addUpdateUI(EduUI.SpeedButton);
         }
 
         public void updateEventUI()
         {
             if (mainData.currentEventData.isEvent)
             {
-                addUpdateUI(9);
+                addUpdateUI(EduUI.Event);
             }
         }
 
@@ -1519,8 +1519,7 @@ namespace EducationUI
 
         public void lateUpdateCollectUI()
         {
-            bool flag = mainData.hasClaimFoodCollectReward();
-            handbookBtn.HadTips(flag);
+            handbookBtn.HadTips(mainData.hasClaimFoodCollectReward());
         }
 
         public void lateUpdateSpeedButtonUI()
